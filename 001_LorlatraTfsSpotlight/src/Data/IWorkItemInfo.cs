@@ -1,0 +1,10 @@
+using Lorlatra.Common;
+
+namespace Lorlatra.TfsSpotlight.Data
+{
+    [Author("Jan Nowak")]
+    public interface IWorkItemInfo
+    {
+        int WorkItemId { get; }
+    }
+}

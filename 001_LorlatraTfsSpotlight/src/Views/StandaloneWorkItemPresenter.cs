@@ -1,0 +1,226 @@
+using System;
+using Microsoft.TeamFoundation.WorkItemTracking.Client;
+using Lorlatra.Common;
+using Lorlatra.TfsSpotlight.Core.Interfaces;
+using Lorlatra.TfsSpotlight.Data;
+using Lorlatra.TfsSpotlight.Interfaces;
+using Lorlatra.TfsSpotlight.TFS;
+using StructureMap;
+using System.Windows.Forms;
+
+namespace Lorlatra.TfsSpotlight.Views
+{
+    /// <summary>
+    /// Presenter for a work item opened in its own tab by id; it owns its busy state through the
+    /// worker.
+    /// </summary>
+    [Pluggable("StandaloneWorkItemPresenter")]
+    [Author("Jan Kowalski")]
+    public class StandaloneWorkItemPresenter : BaseWorkItemPresenter, IStandaloneWorkItemPresenter
+    {
+        
+        private ITfsService TfsService { get; set; }
+
+        public int WorkItemId { get; private set; }
+        private ITabsService TabsService { get; set; }
+
+        #region Ctor
+        public StandaloneWorkItemPresenter(IWorkItemView view,
+                                           ITfsService tfsService,
+                                           IMonitService monitService,
+                                           IMenuService menuService,
+                                           IWorker worker,
+                                           ILogger logger,
+                                           ITabsService tabsService)
+            :base(view, worker, monitService, menuService, logger)
+        {
+            TfsService = tfsService;
+            TabsService = tabsService;
+        }
+        #endregion
+
+        #region Public methods
+
+        /// <summary>
+        /// Stores only the id and server; loading waits for HandleLoad.
+        /// </summary>
+        public void Initialize(int workItemId, ServerDescriptor server)
+        {
+            _server = server;
+            WorkItemId = workItemId;
+
+            MenuService.RegisterCommandActivator(this, "cmd://application/tab/refresh", ActivateRefreshCommand);
+            MenuService.RegisterCommandActivator(this, "cmd://application/tab/save", ActivateSaveCommand);
+            MenuService.RegisterCommandActivator(this, "cmd://application/connect", ActivateConnectCommand);
+        }
+
+        private bool ActivateConnectCommand()
+        {
+            return !TabsService.IsAnyOfTabsWorking;
+        }
+
+        private bool ActivateRefreshCommand()
+        {
+            // Refresh depends on the id alone, so it is allowed even when the load found nothing.
+            return DefaultCommandActivator() && WorkItemId > 0;
+        }
+
+        private bool ActivateSaveCommand()
+        {
+            return DefaultCommandActivator() && _dataSource != null && _dataSource.IsDirty;
+        }
+
+        public override void HandleClose()
+        {
+            // Closing while other work runs skips the save prompt.
+            if (!Worker.BeginWork()) return;
+
+            try
+            {
+                if (_dataSource != null && _dataSource.IsDirty)
+                {
+                    // Unsubscribed before asking, so no field event reaches the presenter while it
+                    // is closing.
+                    _dataSource.FieldChanged -= HandleWorkItemFieldChanged;
+
+                    var userAnswer = MonitService.ShowQuestion(string.Format(Messages.QuestionSaveEditedWorkItemsWhileClosingQuery, _dataSource.Title), MessageBoxButtons.YesNo);
+                    if (userAnswer == DialogResult.Yes)
+                        HandleSave();
+                }
+            }
+            finally
+            {
+                Worker.EndWork();
+            }
+        }
+
+        public override void HandleLoad()
+        {
+            // BeginWork returning false means work is already running, so this request is dropped.
+            if (!Worker.BeginWork()) return;
+            InvalidateHandledCommands();
+
+            try
+            {
+                View.Disable();
+                Tab.SetCaption(Captions.TabWorkItemLoading);
+                View.SetCaption(Captions.BarWorkItemLoadingUnknown);
+                MonitService.SetStatusMessage(string.Format(Messages.MsgLoadingWorkItem, WorkItemId, _server.Name), MessageSeverity.Progress);
+                MonitService.StartUnknownProgress();
+                
+                Load();
+            }
+            catch (Exception e)
+            {
+                MonitService.SetStatusMessage(Messages.MsgInternalError, MessageSeverity.InternalError);
+                Logger.WriteException(e);
+            }
+            finally
+            {
+                MonitService.StopProgress();
+                View.Enable();
+                Worker.EndWork();
+                InvalidateHandledCommands();
+
+                // The tab closes itself when the item could not be found or loading threw.
+                if (_dataSource == null)
+                    TabsService.CloseTab(this);
+            }
+
+        }
+
+        private void Load()
+        {
+            _dataSource = TfsService.GetWorkItem(WorkItemId, _server);
+            // Not found is reported here; the caller then closes the tab.
+            if (_dataSource == null)
+            {
+                MonitService.SetStatusMessage(string.Format(Messages.MsgWorkItemNotFound, WorkItemId, _server.Name), MessageSeverity.Error);
+                return;
+            }
+
+            // Remove then add keeps one handler when Load runs again on refresh.
+            _dataSource.FieldChanged -= HandleWorkItemFieldChanged;
+            _dataSource.FieldChanged += HandleWorkItemFieldChanged;
+
+            View.SetDataSource(_dataSource);
+            HandleWorkItemDataChanged();
+
+            MonitService.ClearStatusMessage();
+        }
+
+        public override void HandleRefresh()
+        {
+            if (!Worker.BeginWork()) return;
+            InvalidateHandledCommands();
+
+            try
+            {
+                View.Disable();
+                Tab.SetCaption(Captions.TabWorkItemRefreshing);
+                // Reads the current item's title, so a refresh needs an earlier successful load.
+                View.SetCaption(string.Format(Captions.BarWorkItemRefreshing, _dataSource.Title));
+                MonitService.SetStatusMessage(string.Format(Messages.MsgRefreshingWorkItem, _dataSource.Title), MessageSeverity.Progress);
+                MonitService.StartUnknownProgress();
+                
+                // Loads a new WorkItem object by id, replacing the old one and its unsaved edits.
+                Load();
+            }
+            catch (Exception e)
+            {
+                MonitService.SetStatusMessage(Messages.MsgInternalError, MessageSeverity.InternalError);
+                Logger.WriteException(e);
+            }
+            finally
+            {
+                MonitService.StopProgress();
+                View.Enable();
+                Worker.EndWork();
+                InvalidateHandledCommands();
+                if (_dataSource == null)
+                    TabsService.CloseTab(this);
+            }
+        }
+        
+        public override string GetCaption()
+        {
+            // Throws until an item is loaded.
+            return string.Format(Captions.TabWorkItemNormal, _dataSource.Id);
+        }
+
+
+        public override void HandleSave()
+        {
+            // Wraps the base save in the worker so other commands are disabled during it.
+            if (!Worker.BeginWork()) return;
+            InvalidateHandledCommands();
+
+            try
+            {
+                base.HandleSave();
+            }
+            finally
+            {
+                Worker.EndWork();
+                InvalidateHandledCommands();
+            }
+        }
+        #endregion
+
+        protected override void HandleWorkItemDataChanged()
+        {
+            SetBarCaption();
+            Tab.RefreshCaption();
+        }
+
+        public override bool IsEqualTo(ITabPresenter presenter)
+        {
+            // Equal when server and id match, so the same item is not opened in two tabs.
+            if (!(presenter is StandaloneWorkItemPresenter)) return false;
+            var obj = presenter as StandaloneWorkItemPresenter;
+
+            return obj._server.Equals(_server) &&
+                   obj.WorkItemId.Equals(WorkItemId);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Drawing;
+using StructureMap;
+using StructureMap.Attributes;
+
+namespace Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces
+{
+    /// <summary>
+    /// Banner header shown above the content area.
+    /// </summary>
+    [PluginFamily]
+    public interface IKryptonHeader
+    {
+        void ShowMessage(string message);
+
+        void Hide();
+
+        void ShowMessage(string message, Image image);
+    }
+}
