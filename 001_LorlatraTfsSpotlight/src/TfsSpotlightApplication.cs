@@ -350,6 +350,7 @@ namespace Lorlatra.TfsSpotlight
         {
             MenuService.InvalidateCommands();
             MenuService.RunCommand("cmd://application/autoconnect");
+            UpdateService.CheckForUpdates();
        }
 
         protected override void OnClosed()
@@ -373,6 +374,8 @@ namespace Lorlatra.TfsSpotlight
         {
             registry.ScanAssemblies().IncludeAssembly("TfsSpotlight");
             registry.BuildInstancesOf<ICredentialsProvider>().TheDefaultIsConcreteType<NotifyAuthenticationNeededCredencialsProvider>().AsSingletons();
+            // The main window is the Form that Core.Services.ObjectFactory runs its calls on.
+            registry.BuildInstancesOf<Form>().TheDefaultIs(ShellView).AsSingletons();
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using Lorlatra.Common;
 using Lorlatra.TfsSpotlight.Shell;
 using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
@@ -13,12 +14,14 @@ namespace Lorlatra.TfsSpotlight.Commands
         private IApplicationController ApplicationController { get; set; }
         private ITabsService TabsService { get; set; }
         private IServersPresenter ServersPresenter { get; set; }
+        private Form MainForm { get; set; }
 
-        public ExitApplicationCommand(IApplicationController applicationController, ITabsService tabsService, IServersPresenter serversPresenter)
+        public ExitApplicationCommand(IApplicationController applicationController, ITabsService tabsService, IServersPresenter serversPresenter, Form mainForm)
         {
             ApplicationController = applicationController;
             TabsService = tabsService;
             ServersPresenter = serversPresenter;
+            MainForm = mainForm;
         }
 
         public void Execute()
@@ -28,6 +31,9 @@ namespace Lorlatra.TfsSpotlight.Commands
             ApplicationController.SaveLayoutSate();
             TabsService.CloseAllTabs();
             ServersPresenter.HandleDisconnectAll();
+            // Disposed here, on its own thread: Mono's finalizers would otherwise dispose its tool
+            // strip's text box while the process ends, and fail.
+            MainForm.Dispose();
             // Environment.Exit ends the process with code 0, so nothing after this line runs.
             System.Environment.Exit(0);
         }

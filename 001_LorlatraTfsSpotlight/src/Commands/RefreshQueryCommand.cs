@@ -1,13 +1,13 @@
 using Lorlatra.Common;
-using Lorlatra.TfsSpotlight.Core.Interfaces;
-using Lorlatra.TfsSpotlight.Interfaces;
+using Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces;
+using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 using StructureMap;
 
 namespace Lorlatra.TfsSpotlight.Commands
 {
     [Author("John Doe")]
-	[Pluggable("cmd://application/query/refresh")]
-    public class RefreshQueryCommand : TfsSpotlight.Interfaces.ICommand
+	[Pluggable("cmd://application/tab/refresh")]
+    public class RefreshQueryCommand : ICommand
     {
 		private ITabsService TabsService { get; set; }
 
@@ -19,7 +19,7 @@ namespace Lorlatra.TfsSpotlight.Commands
         public void Execute()
         {
             // With no active tab nothing is refreshed; the command does nothing rather than fail.
-            var tab = TabsService.GetActiveTab();
+            var tab = TabsService.GetActiveTab<ITabPresenter>();
 			if (tab != null)
 				tab.HandleRefresh();
         }

@@ -7,6 +7,10 @@ namespace Lorlatra.TfsSpotlight.Controls
 
     using Lorlatra.Common;
 
+    using Lorlatra.TfsSpotlight.Shell.Proxies;
+
+    using Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces;
+
     /// <summary>
     /// kontroler obs³uguj¹y TabStrip wystêpuj¹cy w aplikacji
     /// </summary>
@@ -122,7 +126,7 @@ namespace Lorlatra.TfsSpotlight.Controls
 
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => (AddTabAndActivate(tab)));
+                _tabStrip.Invoke(action = () => AddTabAndActivate(tab));
 
                 return;
             }
@@ -139,7 +143,7 @@ namespace Lorlatra.TfsSpotlight.Controls
 
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => (RemoveTab(tab)));
+                _tabStrip.Invoke(action = () => RemoveTab(tab));
 
                 return;
             }
@@ -158,7 +162,7 @@ namespace Lorlatra.TfsSpotlight.Controls
 
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => (SelectTab(tab)));
+                _tabStrip.Invoke(action = () => SelectTab(tab));
 
                 return;
             }
@@ -178,7 +182,7 @@ namespace Lorlatra.TfsSpotlight.Controls
 
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => (SelectTab(index)));
+                _tabStrip.Invoke(action = () => SelectTab(index));
 
                 return;
             }

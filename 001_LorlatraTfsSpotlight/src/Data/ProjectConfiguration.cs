@@ -1,4 +1,3 @@
-using Lorlatra.TfsSpotlight.Data.Exceptions;
 using Lorlatra.Common;
 using Microsoft.TeamFoundation.WorkItemTracking.Client;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Microsoft.TeamFoundation.WorkItemTracking.Client;
 using Lorlatra.Common;
 using Lorlatra.TfsSpotlight.Data;

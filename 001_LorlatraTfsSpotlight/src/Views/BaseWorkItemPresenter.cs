@@ -1,9 +1,11 @@
 using System;
 using Microsoft.TeamFoundation.WorkItemTracking.Client;
 using Lorlatra.Common;
-using Lorlatra.TfsSpotlight.Core.Interfaces;
 using Lorlatra.TfsSpotlight.Data;
-using Lorlatra.TfsSpotlight.Interfaces;
+using Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces;
+using Lorlatra.TfsSpotlight.Shell.Services;
+using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
+using Lorlatra.TfsSpotlight.Views.WorkItems;
 
 namespace Lorlatra.TfsSpotlight.Views
 {
@@ -67,7 +69,7 @@ namespace Lorlatra.TfsSpotlight.Views
             try
             {
                 View.SetCaption(Captions.BarWorkItemSaving);
-                MonitService.SetStatusMessage(string.Format(Messages.MsgSavingWorkItem, _dataSource.Title), MessageSeverity.Information);
+                MonitService.ShowStatusMessage(string.Format(Messages.MsgSavingWorkItem, _dataSource.Title), MessageSeverity.Information);
 
                 // The view stays disabled while saving so no edits reach the item mid-save; the
                 // finally block always re-enables it.
@@ -81,20 +83,20 @@ namespace Lorlatra.TfsSpotlight.Views
                 // A failed save keeps the edits in memory, so the item stays dirty and can be
                 // saved again.
                 View.SetCaption(string.Format(Captions.BarWorkItemUnableToSave, _dataSource.Title));
-                MonitService.SetStatusMessage(Messages.MsgCantConnectToServer, MessageSeverity.Error); 
+                MonitService.ShowStatusMessage(Messages.MsgCantConnectToServer, MessageSeverity.Error); 
                 
                 Logger.WriteException(e);
             }
             catch (ValidationException e)
             {
                 View.SetCaption(string.Format(Captions.BarWorkItemUnableToSave, _dataSource.Title));
-                MonitService.SetStatusMessage(string.Format(Messages.MsgInvalidWorkItem, e.Message), MessageSeverity.Warning);
+                MonitService.ShowStatusMessage(string.Format(Messages.MsgInvalidWorkItem, e.Message), MessageSeverity.Warning);
 
                 Logger.WriteException(e);
             }
             catch (Exception e)
             {
-                MonitService.SetStatusMessage(Messages.MsgInternalError, MessageSeverity.InternalError);
+                MonitService.ShowStatusMessage(Messages.MsgInternalError, MessageSeverity.Exception);
                 Logger.WriteException(e);
             }
             finally

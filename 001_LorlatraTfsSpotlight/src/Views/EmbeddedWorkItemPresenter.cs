@@ -1,9 +1,11 @@
 using System;
 using Microsoft.TeamFoundation.WorkItemTracking.Client;
 using Lorlatra.Common;
-using Lorlatra.TfsSpotlight.Core.Interfaces;
 using Lorlatra.TfsSpotlight.Data;
-using Lorlatra.TfsSpotlight.Interfaces;
+using Lorlatra.TfsSpotlight.Shell.Services;
+using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
+using Lorlatra.TfsSpotlight.Views.Query;
+using Lorlatra.TfsSpotlight.Views.WorkItems;
 using StructureMap;
 
 namespace Lorlatra.TfsSpotlight.Views
@@ -41,20 +43,20 @@ namespace Lorlatra.TfsSpotlight.Views
             _parent = parent;
 
             View.SetCaption(string.Empty);
-            MenuService.RegisterCommandActivator(this, "cmd://application/workitem/refresh", ActivateRefreshCommand);
-            MenuService.RegisterCommandActivator(this, "cmd://application/tab/save", ActivateSaveCommand);
+            MenuService.RegisterCommandActivator("cmd://application/workitem/refresh").Context(this).Activator(ActivateRefreshCommand).Commit();
+            MenuService.RegisterCommandActivator("cmd://application/tab/save").Context(this).Activator(ActivateSaveCommand).Commit();
         }
 
         private bool ActivateRefreshCommand()
         {
-            // Commands stay off while the parent query is busy, so a refresh cannot overlap query
+            // Commands stay off while the parent query is busy (or not the active tab), so a refresh cannot overlap query
             // work.
-            return !_parent.IsWorking && _dataSource != null;
+            return _parent.EmbeddedWorkItemCommandsAcivator() && _dataSource != null;
         }
 
         private bool ActivateSaveCommand()
         {
-            return !_parent.IsWorking && _dataSource != null && _dataSource.IsDirty;
+            return _parent.EmbeddedWorkItemCommandsAcivator() && _dataSource != null && _dataSource.IsDirty;
         }
 
         /// <summary>
@@ -66,7 +68,7 @@ namespace Lorlatra.TfsSpotlight.Views
             _dataSource = dataSource;
 
             View.SetCaption(string.Format(Captions.BarWorkItemLoading, _dataSource.Title));
-            MonitService.SetStatusMessage(string.Format(Messages.MsgLoadingWorkItem, _dataSource.Id, _server.Name), MessageSeverity.Progress);
+            MonitService.ShowStatusMessage(string.Format(Messages.MsgLoadingWorkItem, _dataSource.Id, _server.Name), MessageSeverity.Retrieving);
 
             View.Disable();
             // assure single subscribtion
@@ -74,9 +76,10 @@ namespace Lorlatra.TfsSpotlight.Views
             _dataSource.FieldChanged += HandleWorkItemFieldChanged;
             View.Enable();
 
-            View.SetDataSource(_dataSource);
+            View.Invoker.RunInControlsThread(() => View.GetWorkItemControl().Item = _dataSource);
 
             HandleWorkItemDataChanged();
+            MonitService.ClearStatusMessage();
         }
         
         public override void HandleLoad()
@@ -92,7 +95,7 @@ namespace Lorlatra.TfsSpotlight.Views
             try
             {
                 View.SetCaption(Captions.BarWorkItemRefreshingUnknown);
-                MonitService.SetStatusMessage(string.Format(Messages.MsgRefreshingWorkItem, _dataSource.Title), MessageSeverity.Progress);
+                MonitService.ShowStatusMessage(string.Format(Messages.MsgRefreshingWorkItem, _dataSource.Title), MessageSeverity.Retrieving);
 
                 View.Disable();
                 // Pulls the server's latest state into this item.
@@ -104,7 +107,7 @@ namespace Lorlatra.TfsSpotlight.Views
             catch (ConnectionException e)
             {
                 View.SetCaption(string.Format(Captions.BarWorkItemUnableToRefresh, _dataSource.Title));
-                MonitService.SetStatusMessage(Messages.MsgCantConnectToServer, MessageSeverity.Error);
+                MonitService.ShowStatusMessage(Messages.MsgCantConnectToServer, MessageSeverity.Error);
                 Logger.WriteException(e);
             }
             finally
@@ -131,6 +134,11 @@ namespace Lorlatra.TfsSpotlight.Views
         public void EnableView()
         {
             View.Enable();
+        }
+
+        public void DisableHandledCommands()
+        {
+            MenuService.DisableCommands(this);
         }
     }
 }

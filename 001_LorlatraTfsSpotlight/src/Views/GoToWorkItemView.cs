@@ -1,8 +1,9 @@
 using System;
 using System.Windows.Forms;
 using Lorlatra.Common;
+using Lorlatra.TfsSpotlight.Shell;
 
-namespace Lorlatra.TfsSpotlight.Views
+namespace Lorlatra.TfsSpotlight.Views.GoToWorkItem
 {
     [Author("Sample Author")]
     public class GoToWorkItemView : IGoToWorkItemView
@@ -15,8 +16,12 @@ namespace Lorlatra.TfsSpotlight.Views
         {
             _splitButton = splitButton;
             _textBox = textBox;
+            // An auto-sized tool strip text box is laid out with no width under Mono.
+            _textBox.AutoSize = false;
+            _textBox.Width = 100;
             _splitButton.Click += HandleSplitButtonClick;
             _textBox.KeyDown+=HandleTextBoxKeyDown;
+            _splitButton.DropDownOpening += (sender, e) => _presenter.HandleDropDownOpening();
 
             // Hides both margins only when the drop-down is a menu; other drop-down types keep
             // their default look.
@@ -133,6 +138,19 @@ namespace Lorlatra.TfsSpotlight.Views
             // one.
             _textBox.Focus();
             _textBox.SelectAll();
+        }
+
+        public ControlInvoker ToolStripInvoker
+        {
+            get { return new ControlInvoker(_splitButton.Owner); }
+        }
+
+        /// <summary>
+        /// Shows the chosen server and project as the button's tool tip.
+        /// </summary>
+        public void SetContent(string content)
+        {
+            ToolStripInvoker.RunInControlsThread(() => _splitButton.ToolTipText = content);
         }
 
         #endregion

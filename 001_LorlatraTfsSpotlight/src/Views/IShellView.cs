@@ -1,5 +1,5 @@
 using Lorlatra.Common;
-using Lorlatra.TfsSpotlight.Data;
+using Lorlatra.TfsSpotlight.Shell;
 
 namespace Lorlatra.TfsSpotlight.Views
 {

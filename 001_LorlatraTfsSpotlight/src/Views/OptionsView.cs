@@ -7,6 +7,7 @@ using Lorlatra.Common;
 using Lorlatra.TfsSpotlight.Controls;
 using Lorlatra.TfsSpotlight.Data;
 using Lorlatra.TfsSpotlight.Properties;
+using Lorlatra.TfsSpotlight.Views.Options;
 using StructureMap;
 
 namespace Lorlatra.TfsSpotlight.Views {
@@ -19,7 +20,7 @@ namespace Lorlatra.TfsSpotlight.Views {
         private TabPage tbServers;
         private TableLayoutPanel tableLayoutPanel1;
         private Label label1;
-        private Lorlatra.TfsSpotlight.Controls.ListBox lbServers;
+        private Lorlatra.Windows.Forms.ListBox lbServers;
         private Label label2;
         private TextBox tbServerName;
         private TextBox tbServerUrl;
@@ -45,6 +46,7 @@ namespace Lorlatra.TfsSpotlight.Views {
             
             // Runs after InitializeComponent, which assigns ilImages to tcTabs.ImageList.
             ilImages.Images.Add( Resources.Servers );
+            bsServers.CurrentChanged+= ( sender, e ) => ShowErrors();
             }
 
         #region IOptionsView Members
@@ -79,7 +81,9 @@ namespace Lorlatra.TfsSpotlight.Views {
                 return;
                 }
             // The name, URL and startup boxes bind to bsServers, so they follow the selected item
-            // and write back on every change.
+            // and write back on every change. Cleared first: Mono's binding fails on a shorter list
+            // while the old position is past its end.
+            bsServers.DataSource= null;
             bsServers.DataSource= dataSource;
             }
 
@@ -121,6 +125,25 @@ namespace Lorlatra.TfsSpotlight.Views {
                 return;
                 }
             lbServers.SelectedItem= server;
+            ShowErrors();
+            }
+
+        public void RefreshSelectedItem() {
+            if( InvokeRequired ) {
+                Invoke( ( System.Action )RefreshSelectedItem );
+                return;
+                }
+            lbServers.Invalidate();
+            ShowErrors();
+            }
+
+        /// <summary>
+        /// The validator's messages of the selected server beside its fields.
+        /// </summary>
+        private void ShowErrors() {
+            var server= bsServers.Current as ServerSettingsItem;
+            epServers.SetError( tbServerName, server != null ? server[ "Name" ] : string.Empty );
+            epServers.SetError( tbServerUrl, server != null ? server[ "Url" ] : string.Empty );
             }
 
         public ServerSettingsItem GetSelectedServer() {
@@ -171,7 +194,7 @@ namespace Lorlatra.TfsSpotlight.Views {
             btnNewServer= new Button();
             label1= new Label();
             label2= new Label();
-            lbServers= new Lorlatra.TfsSpotlight.Controls.ListBox();
+            lbServers= new Lorlatra.Windows.Forms.ListBox();
             bsServers= new BindingSource( components );
             tbServerName= new TextBox();
             tbServerUrl= new TextBox();

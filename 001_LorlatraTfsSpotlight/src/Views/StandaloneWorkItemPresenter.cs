@@ -1,10 +1,13 @@
 using System;
 using Microsoft.TeamFoundation.WorkItemTracking.Client;
 using Lorlatra.Common;
-using Lorlatra.TfsSpotlight.Core.Interfaces;
 using Lorlatra.TfsSpotlight.Data;
-using Lorlatra.TfsSpotlight.Interfaces;
+using Lorlatra.TfsSpotlight.Services.Interfaces;
+using Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces;
+using Lorlatra.TfsSpotlight.Shell.Services;
+using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 using Lorlatra.TfsSpotlight.TFS;
+using Lorlatra.TfsSpotlight.Views.WorkItems;
 using StructureMap;
 using System.Windows.Forms;
 
@@ -19,14 +22,21 @@ namespace Lorlatra.TfsSpotlight.Views
     public class StandaloneWorkItemPresenter : BaseWorkItemPresenter, IStandaloneWorkItemPresenter
     {
         
-        private ITfsService TfsService { get; set; }
+        private ITfsServerRepository TfsServerRepository { get; set; }
+        private IHistoryService HistoryService { get; set; }
 
         public int WorkItemId { get; private set; }
         private ITabsService TabsService { get; set; }
 
+        public ProjectDescriptor Project
+        {
+            get { return _dataSource == null ? null : new ProjectDescriptor(_dataSource.Project.Name, _server); }
+        }
+
         #region Ctor
         public StandaloneWorkItemPresenter(IWorkItemView view,
-                                           ITfsService tfsService,
+                                           ITfsServerRepository tfsServerRepository,
+                                           IHistoryService historyService,
                                            IMonitService monitService,
                                            IMenuService menuService,
                                            IWorker worker,
@@ -34,7 +44,8 @@ namespace Lorlatra.TfsSpotlight.Views
                                            ITabsService tabsService)
             :base(view, worker, monitService, menuService, logger)
         {
-            TfsService = tfsService;
+            TfsServerRepository = tfsServerRepository;
+            HistoryService = historyService;
             TabsService = tabsService;
         }
         #endregion
@@ -49,14 +60,17 @@ namespace Lorlatra.TfsSpotlight.Views
             _server = server;
             WorkItemId = workItemId;
 
-            MenuService.RegisterCommandActivator(this, "cmd://application/tab/refresh", ActivateRefreshCommand);
-            MenuService.RegisterCommandActivator(this, "cmd://application/tab/save", ActivateSaveCommand);
-            MenuService.RegisterCommandActivator(this, "cmd://application/connect", ActivateConnectCommand);
+            MenuService.RegisterCommandActivator("cmd://application/tab/refresh").Context(this).Activator(ActivateRefreshCommand).Commit();
+            MenuService.RegisterCommandActivator("cmd://application/tab/save").Context(this).Activator(ActivateSaveCommand).Commit();
         }
 
-        private bool ActivateConnectCommand()
+        /// <summary>
+        /// Shows an item already in hand (a new one has no id yet); HandleLoad does not fetch it.
+        /// </summary>
+        public void Initialize(WorkItem workItem, ServerDescriptor server)
         {
-            return !TabsService.IsAnyOfTabsWorking;
+            _dataSource = workItem;
+            Initialize(workItem.Id, server);
         }
 
         private bool ActivateRefreshCommand()
@@ -85,7 +99,7 @@ namespace Lorlatra.TfsSpotlight.Views
 
                     var userAnswer = MonitService.ShowQuestion(string.Format(Messages.QuestionSaveEditedWorkItemsWhileClosingQuery, _dataSource.Title), MessageBoxButtons.YesNo);
                     if (userAnswer == DialogResult.Yes)
-                        HandleSave();
+                        base.HandleSave();
                 }
             }
             finally
@@ -105,14 +119,15 @@ namespace Lorlatra.TfsSpotlight.Views
                 View.Disable();
                 Tab.SetCaption(Captions.TabWorkItemLoading);
                 View.SetCaption(Captions.BarWorkItemLoadingUnknown);
-                MonitService.SetStatusMessage(string.Format(Messages.MsgLoadingWorkItem, WorkItemId, _server.Name), MessageSeverity.Progress);
+                MonitService.ShowStatusMessage(string.Format(Messages.MsgLoadingWorkItem, WorkItemId, _server.Name), MessageSeverity.Retrieving);
                 MonitService.StartUnknownProgress();
                 
-                Load();
+                if (_dataSource == null) Load(); else Show();
+                RegisterInHistory();
             }
             catch (Exception e)
             {
-                MonitService.SetStatusMessage(Messages.MsgInternalError, MessageSeverity.InternalError);
+                MonitService.ShowStatusMessage(Messages.MsgInternalError, MessageSeverity.Exception);
                 Logger.WriteException(e);
             }
             finally
@@ -131,22 +146,38 @@ namespace Lorlatra.TfsSpotlight.Views
 
         private void Load()
         {
-            _dataSource = TfsService.GetWorkItem(WorkItemId, _server);
+            _dataSource = TfsServerRepository.GetServer(_server).GetWorkItem(WorkItemId);
             // Not found is reported here; the caller then closes the tab.
             if (_dataSource == null)
             {
-                MonitService.SetStatusMessage(string.Format(Messages.MsgWorkItemNotFound, WorkItemId, _server.Name), MessageSeverity.Error);
+                MonitService.ShowStatusMessage(string.Format(Messages.MsgWorkItemNotFound, WorkItemId, _server.Name), MessageSeverity.Error);
                 return;
             }
 
+            Show();
+        }
+
+        private void Show()
+        {
             // Remove then add keeps one handler when Load runs again on refresh.
             _dataSource.FieldChanged -= HandleWorkItemFieldChanged;
             _dataSource.FieldChanged += HandleWorkItemFieldChanged;
 
-            View.SetDataSource(_dataSource);
+            View.Invoker.RunInControlsThread(() => View.GetWorkItemControl().Item = _dataSource);
             HandleWorkItemDataChanged();
 
             MonitService.ClearStatusMessage();
+        }
+
+        /// <summary>
+        /// Every item opened in its own tab goes to the history; a new item has no id to open again.
+        /// </summary>
+        private void RegisterInHistory()
+        {
+            if (_dataSource == null || _dataSource.Id == 0) return;
+
+            HistoryService.RegisterOperation(new HistoryEntry { Id = _dataSource.Id, Title = _dataSource.Title, Server = _server, ModificationDate = DateTime.Now });
+            MenuService.RunCommand("cmd://application/history/refresh");
         }
 
         public override void HandleRefresh()
@@ -160,7 +191,7 @@ namespace Lorlatra.TfsSpotlight.Views
                 Tab.SetCaption(Captions.TabWorkItemRefreshing);
                 // Reads the current item's title, so a refresh needs an earlier successful load.
                 View.SetCaption(string.Format(Captions.BarWorkItemRefreshing, _dataSource.Title));
-                MonitService.SetStatusMessage(string.Format(Messages.MsgRefreshingWorkItem, _dataSource.Title), MessageSeverity.Progress);
+                MonitService.ShowStatusMessage(string.Format(Messages.MsgRefreshingWorkItem, _dataSource.Title), MessageSeverity.Retrieving);
                 MonitService.StartUnknownProgress();
                 
                 // Loads a new WorkItem object by id, replacing the old one and its unsaved edits.
@@ -168,7 +199,7 @@ namespace Lorlatra.TfsSpotlight.Views
             }
             catch (Exception e)
             {
-                MonitService.SetStatusMessage(Messages.MsgInternalError, MessageSeverity.InternalError);
+                MonitService.ShowStatusMessage(Messages.MsgInternalError, MessageSeverity.Exception);
                 Logger.WriteException(e);
             }
             finally
@@ -198,6 +229,8 @@ namespace Lorlatra.TfsSpotlight.Views
             try
             {
                 base.HandleSave();
+                // A new item gets its id from the save.
+                if (_dataSource != null) WorkItemId = _dataSource.Id;
             }
             finally
             {
@@ -216,11 +249,12 @@ namespace Lorlatra.TfsSpotlight.Views
         public override bool IsEqualTo(ITabPresenter presenter)
         {
             // Equal when server and id match, so the same item is not opened in two tabs.
+            if (presenter == this) return true;
             if (!(presenter is StandaloneWorkItemPresenter)) return false;
             var obj = presenter as StandaloneWorkItemPresenter;
 
             return obj._server.Equals(_server) &&
-                   obj.WorkItemId.Equals(WorkItemId);
+                   obj.WorkItemId.Equals(WorkItemId) && WorkItemId > 0;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using ComponentFactory.Krypton.Toolkit;
 using Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces;
@@ -23,6 +24,10 @@ namespace Lorlatra.TfsSpotlight.Shell.Proxies
         {
             _kryptonHeader = kryptonHeader;
             _headerInvoker = new ControlInvoker(kryptonHeader);
+            _kryptonHeader.Click += (sender, e) =>
+            {
+                if (Click != null) Click(this, e);
+            };
 
             // Hidden at construction so no empty banner shows before the first message.
             Hide();
@@ -31,6 +36,8 @@ namespace Lorlatra.TfsSpotlight.Shell.Proxies
         #endregion Constructors
 
         #region Implementation of IKryptonHeader
+
+        public event EventHandler Click;
 
         /// <summary>
         /// Sets only the heading, so any image from an earlier call stays.

@@ -83,10 +83,14 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
                 return;
             }
 
-            presenter.HandleDeactivation();
+            // A tab closed after another one became active was deactivated then; deactivating it
+            // again would disable the commands the active tab shares with it.
+            if (_activeTabPresenter == presenter) presenter.HandleDeactivation();
             presenter.HandleClose();
 
             Tabs.Remove(presenter);
+
+            if (_activeTabPresenter == presenter) _activeTabPresenter = null;
         }
 
         public void HandleSelectedTabHanged(ITabPresenter presenter)

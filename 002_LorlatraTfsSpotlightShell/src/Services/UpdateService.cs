@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Security.Permissions;
@@ -31,7 +32,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
 
         #region Private Fields
 
-        private readonly string _updateSource = "http://updates.example/TfsSpotlight/Update.xml";
+        private readonly string _updateSource = ConfigurationManager.AppSettings["UpdateSource"] ?? "http://updates.example/TfsSpotlight/Update.xml";
         private readonly string _packageTempFileName = "UpdatePackage.zip";
 
         #endregion

@@ -2,7 +2,7 @@ namespace Lorlatra.TfsSpotlight.Commands.Shell
 {
     using StructureMap;
 
-    using TfsSpotlight.Interfaces;
+    using TfsSpotlight.Shell.Services.Interfaces;
 
     using TfsSpotlight.Views.GoToWorkItem;
 

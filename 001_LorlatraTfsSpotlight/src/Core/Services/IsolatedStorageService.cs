@@ -7,9 +7,7 @@ namespace Lorlatra.TfsSpotlight.Core.Services
 
     using StructureMap;
 
-    using TfsSpotlight.Core.Interfaces;
-
-    using TfsSpotlight.Interfaces;
+    using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 
     using Lorlatra.Common;
 

@@ -5,7 +5,7 @@ namespace Lorlatra.TfsSpotlight.Core.Services
 
     using StructureMap;
 
-    using TfsSpotlight.Core.Interfaces;
+    using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 
     using Lorlatra.Common;
 

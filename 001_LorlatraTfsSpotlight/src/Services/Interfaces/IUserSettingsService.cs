@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Lorlatra.Common;
 using Lorlatra.TfsSpotlight.Data;
+using Lorlatra.TfsSpotlight.Shell;
 using StructureMap;
 using StructureMap.Attributes;
 

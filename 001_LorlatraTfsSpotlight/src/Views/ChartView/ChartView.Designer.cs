@@ -106,7 +106,7 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView
             // 
             // kcbFields
             // 
-            this.kcbFields.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this.bsChartOptions, "FieldName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.kcbFields.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.bsChartOptions, "FieldName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.kcbFields.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.kcbFields.DropDownWidth = 121;
             this.kcbFields.FormattingEnabled = false;
@@ -136,7 +136,7 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView
             // 
             // kcbChartType
             // 
-            this.kcbChartType.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this.bsChartOptions, "ChartTypeView", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.kcbChartType.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.bsChartOptions, "ChartTypeView", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.kcbChartType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.kcbChartType.DropDownWidth = 121;
             this.kcbChartType.FormattingEnabled = false;

@@ -172,6 +172,8 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView
 
         private void WorkItemFieldChangedHandler(object sender, EventArgs e)
         {
+            // SelectedItem raises no change event of its own, so the binding is written here.
+            kcbFields.DataBindings[0].WriteValue();
             Presenter.UpdateChart();
         }
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Microsoft.TeamFoundation.WorkItemTracking.Client;
 using Lorlatra.Common;
 using Lorlatra.TfsSpotlight.Data;
 using StructureMap;
@@ -19,5 +21,10 @@ namespace Lorlatra.TfsSpotlight.Views.CreateWorkItem
         void HandleCreate();
         void HandleSelectedTypeChanged();
         void HandleRefresh();
+        /// <summary>
+        /// The view fills its project and type lists from these as the selection changes.
+        /// </summary>
+        List<ProjectDescriptor> GetProjects(ServerDescriptor server);
+        List<WorkItemType> GetWorkItemTypes(ProjectDescriptor project);
     }
 }

@@ -204,6 +204,7 @@ namespace Lorlatra.TfsSpotlight.Views.Query
 
         #endregion
 
+        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.BindingSource bsQueryResult;
         private System.Windows.Forms.PictureBox pbQueryProgress;
         private Microsoft.TeamFoundation.WorkItemTracking.Controls.WorkItemResultGrid gridQueryResult;

@@ -96,10 +96,13 @@ namespace Lorlatra.TfsSpotlight.Views.Query
         /// </summary>
         public int GetSelectedWorkItemIndex()
         {
-            if (gridQueryResult.SelectedRows.Count == 0)
-                return -1;
+            return _invoker.RunAndReturnInControlsThread(() =>
+            {
+                if (gridQueryResult.SelectedRows.Count == 0)
+                    return -1;
 
-            return gridQueryResult.SelectedRows[0].Index;
+                return gridQueryResult.SelectedRows[0].Index;
+            });
         }
 
         public void DisplayResult(QueryResult result)

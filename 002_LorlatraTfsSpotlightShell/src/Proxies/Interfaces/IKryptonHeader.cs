@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using StructureMap;
 using StructureMap.Attributes;
@@ -15,5 +16,10 @@ namespace Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces
         void Hide();
 
         void ShowMessage(string message, Image image);
+
+        /// <summary>
+        /// Raised on the UI thread when the user clicks the banner.
+        /// </summary>
+        event EventHandler Click;
     }
 }

@@ -28,6 +28,11 @@ namespace Lorlatra.TfsSpotlight.Shell.Services.Interfaces
         void HideMonitMessage();
 
         /// <summary>
+        /// Shows a plain information banner, with nothing to proceed to.
+        /// </summary>
+        void ShowMonitMessage(string message);
+
+        /// <summary>
         /// Shows a banner whose look follows its severity.
         /// </summary>
         void ShowMonitMessage(string message, MessageSeverity severity);
