@@ -99,7 +99,9 @@ namespace Lorlatra.TfsSpotlight.Tests
             });
             Assert.True(App.WaitUntil(() => Tabs.GetActiveTab<IQueryPresenter>().DataSource != null && !Tabs.GetActiveTab<IQueryPresenter>().IsWorking));
             Run("cmd://application/query/openChart");
-            return ActiveTab<IChartPresenter>();
+            var chart = ActiveTab<IChartPresenter>();
+            Assert.True(App.WaitUntil(() => Find<ComboBox>(chart.Control, c => c.Name == "kcbFields").DataSource != null && !chart.IsWorking));
+            return chart;
         }
 
         private void Choose(IChartPresenter chart, string list, string item)

@@ -21,7 +21,8 @@ namespace Lorlatra.TfsSpotlight.Tests
 {
     /// <summary>
     /// The sample server added to the Servers tree and connected for one test; afterwards the tabs the
-    /// test opened are closed (unsaved edits are not saved) and the server is removed.
+    /// test opened are closed (unsaved edits are not saved), the server is removed and its data file
+    /// is as it was.
     /// </summary>
     public abstract class SampleServerTest : IDisposable
     {
@@ -29,11 +30,13 @@ namespace Lorlatra.TfsSpotlight.Tests
         protected readonly IServerPresenter Server;
         protected readonly ITabsService Tabs;
         private readonly List<ITabPresenter> _tabsBefore;
+        private readonly string _data;
 
         protected SampleServerTest(AppFixture app)
         {
             App = app;
             Tabs = app.Resolve<ITabsService>();
+            _data = File.ReadAllText(app.DataFile);
             _tabsBefore = app.Ui(() => Tabs.GetTabs(t => true));
             Server = app.Ui(() =>
             {
@@ -52,6 +55,7 @@ namespace Lorlatra.TfsSpotlight.Tests
             foreach (var tab in App.Ui(() => Tabs.GetTabs(t => !_tabsBefore.Contains(t))))
                 App.Ui(() => Tabs.CloseTab(tab));
             App.Ui(() => App.Resolve<IServersPresenter>().HandleServerRemoved(Server.ServeDescriptor));
+            File.WriteAllText(App.DataFile, _data);
         }
 
         protected ITfsServerManager Manager

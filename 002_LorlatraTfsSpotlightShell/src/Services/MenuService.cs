@@ -248,6 +248,17 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
         /// </summary>
         public ContextMenuStrip GetContextMenu(string contextMenuName)
         {
+            // The menu is built on the window's thread, also when a tree is filled by a worker.
+            if (_toolStrip.ToolStripInvoker != null)
+            {
+                return _toolStrip.ToolStripInvoker.RunAndReturnInControlsThread(() => CreateContextMenu(contextMenuName));
+            }
+
+            return CreateContextMenu(contextMenuName);
+        }
+
+        private ContextMenuStrip CreateContextMenu(string contextMenuName)
+        {
             if (!_contextMenus.ContainsKey(contextMenuName))
             {
                 throw new MenuConfigurationException(string.Format("There is no '{0}' context menu configured.", contextMenuName));

@@ -61,6 +61,7 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView
                 View.SetWorkItemFields(Model.Fields);
                 View.SetChartOptionsDataSource(Model.ChartOptions);
                 View.SelectChartType(Model.ChartOptions.ChartTypeView);
+                UpdateChart();
             }
             finally
             {
@@ -68,7 +69,6 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView
                 View.EnableControlPanel();
                 Worker.EndWork();
             }
-            UpdateChart();
         }
 
         /// <summary>
