@@ -20,42 +20,27 @@ using Xunit;
 namespace Lorlatra.TfsSpotlight.Tests
 {
     /// <summary>
-    /// The sample server added to the Servers tree and connected for one test; afterwards the tabs the
-    /// test opened are closed (unsaved edits are not saved), the server is removed and its data file
-    /// is as it was.
+    /// The sample server added to the Servers tree and connected for one test (the Workbench of the query
+    /// tests), with the lookups the create, chart and builds tests use.
     /// </summary>
     public abstract class SampleServerTest : IDisposable
     {
         protected readonly AppFixture App;
         protected readonly IServerPresenter Server;
         protected readonly ITabsService Tabs;
-        private readonly List<ITabPresenter> _tabsBefore;
-        private readonly string _data;
+        private readonly Workbench _bench;
 
         protected SampleServerTest(AppFixture app)
         {
             App = app;
-            Tabs = app.Resolve<ITabsService>();
-            _data = File.ReadAllText(app.DataFile);
-            _tabsBefore = app.Ui(() => Tabs.GetTabs(t => true));
-            Server = app.Ui(() =>
-            {
-                var server = app.Resolve<IServerPresenter>();
-                server.Initialize(new ServerDescriptor("Sample", "http://localhost:8080/tfs", false));
-                app.Resolve<IServersPresenter>().HandleServerAdded(server);
-                return server;
-            });
-            Select(Node());
-            Run("cmd://application/connect");
-            Assert.True(app.WaitUntil(() => Node().Nodes.Count == 2 && Server.IsConnected));
+            _bench = new Workbench(app);
+            Server = _bench.Server;
+            Tabs = _bench.Tabs;
         }
 
         public void Dispose()
         {
-            foreach (var tab in App.Ui(() => Tabs.GetTabs(t => !_tabsBefore.Contains(t))))
-                App.Ui(() => Tabs.CloseTab(tab));
-            App.Ui(() => App.Resolve<IServersPresenter>().HandleServerRemoved(Server.ServeDescriptor));
-            File.WriteAllText(App.DataFile, _data);
+            _bench.Dispose();
         }
 
         protected ITfsServerManager Manager
@@ -83,7 +68,7 @@ namespace Lorlatra.TfsSpotlight.Tests
 
         protected void Run(string command)
         {
-            App.Ui(() => App.Resolve<IMenuService>().RunCommand(command));
+            _bench.Run(command);
         }
 
         /// <summary>
@@ -96,17 +81,9 @@ namespace Lorlatra.TfsSpotlight.Tests
             return tab;
         }
 
-        /// <summary>
-        /// The controls of type T under the root (the root included), in their order.
-        /// </summary>
-        protected static IEnumerable<T> All<T>(Control root) where T : Control
-        {
-            return new[] { root }.Concat(root.Controls.Cast<Control>().SelectMany(All<Control>)).OfType<T>();
-        }
-
         protected static T Find<T>(Control root, Func<T, bool> match = null) where T : Control
         {
-            return All<T>(root).FirstOrDefault(match ?? (c => true));
+            return Workbench.Find<T>(root).FirstOrDefault(match ?? (c => true));
         }
 
         protected XElement DataFileProject(string name)
@@ -221,7 +198,7 @@ namespace Lorlatra.TfsSpotlight.Tests
         /// </summary>
         private static List<ComboBox> ListsOf(Form dialog)
         {
-            return All<ComboBox>(dialog).ToList();
+            return Workbench.Find<ComboBox>(dialog).ToList();
         }
 
         /// <summary>

@@ -53,5 +53,10 @@ namespace Lorlatra.TfsSpotlight.TFS
         /// </summary>
         void ReportConnectionLost();
         List<BuildDataDescriptor> GetBuilds(BuildDescriptor buildDescriptor);
+
+        /// <summary>
+        /// The work item types of a project, of which new items are made.
+        /// </summary>
+        List<WorkItemType> GetWorkItemTypes(ProjectDescriptor project);
     }
 }

@@ -371,6 +371,22 @@ namespace Lorlatra.TfsSpotlight.TFS
             return result;
         }
 
+        public List<WorkItemType> GetWorkItemTypes(ProjectDescriptor project)
+        {
+            LockServer();
+            try
+            {
+                var workItemStore = GetWorkItemStore();
+                return workItemStore == null
+                    ? new List<WorkItemType>()
+                    : workItemStore.Projects[project.Name].WorkItemTypes.Cast<WorkItemType>().ToList();
+            }
+            finally
+            {
+                ReleaseServer();
+            }
+        }
+
         private WorkItemStore GetWorkItemStore() 
         {
             // Returns null when the server is not connected, and callers treat that as an empty

@@ -21,19 +21,17 @@ namespace Lorlatra.TfsSpotlight.Views.CreateWorkItem
     {
         private ICreateWorkItemView View { get; set; }
         private ITfsServerRepository ServerRepository { get; set; }
-        private ITeamFoundationServerFactory ServerFactory { get; set; }
         private IUserSettingsService UserSettingsService { get; set; }
         private ITabsService TabsService { get; set; }
         private IObjectFactory ObjectFactory { get; set; }
         private ProjectDescriptor Project { get; set; }
 
         public CreateWorkItemPresenter(ICreateWorkItemView view, ITfsServerRepository serverRepository,
-                                       ITeamFoundationServerFactory serverFactory, IUserSettingsService userSettingsService,
+                                       IUserSettingsService userSettingsService,
                                        ITabsService tabsService, IObjectFactory objectFactory)
         {
             View = view;
             ServerRepository = serverRepository;
-            ServerFactory = serverFactory;
             UserSettingsService = userSettingsService;
             TabsService = tabsService;
             ObjectFactory = objectFactory;
@@ -95,13 +93,9 @@ namespace Lorlatra.TfsSpotlight.Views.CreateWorkItem
             return ServerRepository.GetServer(server).GetProjects();
         }
 
-        /// <summary>
-        /// The types come from the server's work item store.
-        /// </summary>
         public List<WorkItemType> GetWorkItemTypes(ProjectDescriptor project)
         {
-            var store = ServerFactory.GetServer(project.Server.Url).GetWorkItemStore();
-            return store.Projects[project.Name].WorkItemTypes.Cast<WorkItemType>().ToList();
+            return ServerRepository.GetServer(project.Server).GetWorkItemTypes(project);
         }
     }
 }
