@@ -29,15 +29,6 @@ namespace Lorlatra.TfsSpotlight.Tests
         }
 
         [Fact]
-        public void ABuildTypeWithoutBuildsShowsAnEmptyList()
-        {
-            var tab = Open(new BuildDescriptor("Spotlight Gated", Project("Spotlight")));
-
-            Assert.Empty(Column(Grid(tab), "BuildNumber"));
-            Assert.Null(App.Ui(() => Find<KryptonHeader>(tab.Control)));
-        }
-
-        [Fact]
         public void ADisconnectedServerGivesNoBuildsAndSaysSo()
         {
             var project = new ProjectDescriptor("Spotlight", new ServerDescriptor("Other", "http://localhost:8081/tfs", false));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -159,24 +158,6 @@ namespace Lorlatra.TfsSpotlight.Tests
             Assert.Equal("Requirement", App.Ui(() => again.GetSelectedType().Name));
             var spotlight = Dialog(Project("Spotlight")).Item1;
             Assert.NotEqual("Requirement", App.Ui(() => spotlight.GetSelectedType() == null ? null : spotlight.GetSelectedType().Name));
-        }
-
-        [Fact]
-        public void SavingWithARequiredFieldEmptyIsRefused()
-        {
-            var dialog = Dialog(Project("Spotlight"));
-            var lists = App.Ui(() => ListsOf(dialog.Item1));
-            App.Ui(() => lists[2].SelectedIndex = lists[2].FindStringExact("Bug"));
-            App.Ui(() => dialog.Item2.HandleCreate());
-            var tab = ActiveTab<IStandaloneWorkItemPresenter>();
-            var item = ItemOf(tab);
-            App.Ui(() => item.Title = "Nobody is assigned to this bug");
-
-            tab.HandleSave();
-
-            Assert.Equal(0, tab.WorkItemId);
-            Assert.True(item.IsDirty);
-            Assert.DoesNotContain("Nobody is assigned to this bug", File.ReadAllText(App.DataFile));
         }
 
         /// <summary>

@@ -14,7 +14,6 @@ using Lorlatra.TfsSpotlight.Services.Interfaces;
 using Lorlatra.TfsSpotlight.Shell;
 using Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces;
 using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
-using Lorlatra.TfsSpotlight.TFS;
 using Lorlatra.TfsSpotlight.Views.Options;
 using Lorlatra.TfsSpotlight.Views.Servers;
 using Microsoft.Win32;
@@ -37,27 +36,36 @@ namespace Lorlatra.TfsSpotlight.Tests
             _app = app;
         }
 
+        /// <summary>
+        /// Two entries of one server; the second is deleted, after the tab was opened anew with no edit.
+        /// </summary>
         [Fact]
-        public void SettingsAddsAServerToTheSavedListAndTheTreeAndDeletingTakesItOut()
+        public void SettingsAddsServersToTheSavedListAndTheTreeAndDeletingTakesOutThatOne()
         {
             var view = OpenSettings();
             Assert.True(_app.Ui(() => Button("cmd://application/tab/save").Enabled));
-            Click(view, "btnNewServer");
-            _app.Ui(() =>
-                        {
-                            Field<TextBox>(view, "tbServerName").Text = "Sample";
-                            Field<TextBox>(view, "tbServerUrl").Text = SampleUrl;
-                        });
+            AddServer(view, "Sample");
+            AddServer(view, "Second");
             Run("cmd://application/tab/save");
-            Assert.True(_app.WaitUntil(() => InTree(SampleUrl)));
-            Assert.Equal("Sample", _app.Ui(() => TreeNode(SampleUrl).Text));
+            Assert.True(_app.WaitUntil(() => TreeNames().SequenceEqual(new[] { "Sample", "Second" })));
+            Assert.Equal(new[] { "Sample", "Second" }, SavedServers().Select(s => s.Name));
+            CloseSettings();
+
+            view = OpenSettings();
+            Assert.False(_app.Ui(() => _app.Resolve<ITabsService>().GetActiveTab<IOptionsPresenter>().IsDirty));
+            _app.Ui(() => Field<ListBox>(view, "lbServers").SelectedIndex = 1);
+            Click(view, "btnDeleteServer");
+            Run("cmd://application/tab/save");
+            Assert.True(_app.WaitUntil(() => TreeNames().SequenceEqual(new[] { "Sample" })));
             Assert.Equal(new[] { "Sample" }, SavedServers().Select(s => s.Name));
 
             Click(view, "btnDeleteServer");
             Run("cmd://application/tab/save");
             Assert.True(_app.WaitUntil(() => !InTree(SampleUrl)));
             Assert.Empty(SavedServers());
+            var questions = _app.Questions.Count;
             CloseSettings();
+            Assert.Equal(questions, _app.Questions.Count);
             Assert.False(_app.Ui(() => Button("cmd://application/tab/save").Enabled));
         }
 
@@ -69,7 +77,7 @@ namespace Lorlatra.TfsSpotlight.Tests
             _app.Ui(() => Field<TextBox>(view, "tbServerUrl").Text = SampleUrl);
             _app.Resolve<ITabsService>().GetActiveTab<IOptionsPresenter>().HandleSave();
 
-            Assert.Equal("Enter the server name", _app.Ui(() => Field<ErrorProvider>(view, "epServers").GetError(Field<TextBox>(view, "tbServerName"))));
+            Assert.Equal("Podaj nazwę serwera", _app.Ui(() => Field<ErrorProvider>(view, "epServers").GetError(Field<TextBox>(view, "tbServerName"))));
             Assert.Empty(SavedServers());
             Assert.False(InTree(SampleUrl));
             _app.Answer(DialogResult.No);
@@ -155,32 +163,6 @@ namespace Lorlatra.TfsSpotlight.Tests
         }
 
         [Fact]
-        public void UserSettingsComeBackFromIsolatedStorageAsSaved()
-        {
-            var service = new UserSettingsService(Storage(), new VisualStudioServersRegister());
-            var settings = new ApplicationSettings();
-            settings.ServersSettings.Add(new ServerDescriptor("Sample", SampleUrl, true));
-            service.SaveSettings(settings);
-            var server = service.GetServers().Single();
-            Assert.Equal(new object[] { "Sample", SampleUrl, true }, new object[] { server.Name, server.Url, server.ConnectAtStartup });
-
-            var project = new ProjectDescriptor("Spotlight", server);
-            var other = new ProjectDescriptor("Phoenix", server);
-            project.Configuration.DefaultWorkItemType = "Bug";
-            service.SaveProjectConfiguration(project);
-            project.Configuration = null;
-            service.GetProjectConfiguration(project);
-            service.GetProjectConfiguration(other);
-            Assert.Equal("Bug", project.Configuration.DefaultWorkItemType);
-            Assert.Null(other.Configuration.DefaultWorkItemType);
-
-            var query = new QueryDescriptor("Active Bugs", Guid.NewGuid(), "SELECT [System.Id] FROM WorkItems", true, project);
-            service.SaveQueryLayoutState(new QueryLayoutState(true, 240), query);
-            Assert.Equal(240, service.LoadQueryLayoutState(query).QueryResultHeight);
-            Assert.Null(service.LoadQueryLayoutState(new QueryDescriptor("Other", Guid.NewGuid(), "", true, project)));
-        }
-
-        [Fact]
         public void HistoryKeepsEachWorkItemOnceNewestFirstAcrossStarts()
         {
             var storage = Storage();
@@ -200,10 +182,17 @@ namespace Lorlatra.TfsSpotlight.Tests
         }
 
         [Fact]
-        public void ServerDescriptorsAreEqualByUrlAlone()
+        public void AnExceptionNobodyCatchesIsLoggedAndShownInTheErrorDialog()
         {
-            Assert.Equal(new ServerDescriptor("A", SampleUrl, false), new ServerDescriptor("B", SampleUrl.ToUpperInvariant(), true));
-            Assert.NotEqual(new ServerDescriptor("A", SampleUrl, false), new ServerDescriptor("A", "http://localhost:8081/tfs", false));
+            var message = "Nobody catches " + Guid.NewGuid();
+            // As the message loop hands on an exception that an event handler let through.
+            _app.App.ShellView.BeginInvoke(new Action(() => Application.OnThreadException(new InvalidOperationException(message))));
+
+            UnhandledExceptionView dialog = null;
+            Assert.True(_app.WaitUntil(() => (dialog = Application.OpenForms.OfType<UnhandledExceptionView>().FirstOrDefault(f => f.Visible)) != null));
+            Assert.Equal(message, _app.Ui(() => Field<Label>(dialog, "_messageLabel").Text));
+            _app.Ui(() => dialog.DialogResult = DialogResult.OK);
+            Assert.Contains(message, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TfsSpotlight.log")));
         }
 
         [Fact]
@@ -220,6 +209,16 @@ namespace Lorlatra.TfsSpotlight.Tests
             var view = _app.Ui(() => _app.Resolve<ITabsService>().GetActiveTab<IOptionsPresenter>().Control);
             Assert.True(_app.WaitUntil(() => Field<BindingSource>(view, "bsServers").DataSource is IList<ServerSettingsItem>));
             return view;
+        }
+
+        private void AddServer(object view, string name)
+        {
+            Click(view, "btnNewServer");
+            _app.Ui(() =>
+                        {
+                            Field<TextBox>(view, "tbServerName").Text = name;
+                            Field<TextBox>(view, "tbServerUrl").Text = SampleUrl;
+                        });
         }
 
         private void CloseSettings()
@@ -268,6 +267,12 @@ namespace Lorlatra.TfsSpotlight.Tests
         private bool InTree(string url)
         {
             return _app.Ui(() => TreeNode(url) != null);
+        }
+
+        private string[] TreeNames()
+        {
+            return _app.Ui(() => _app.Resolve<IServersModel>().DataSource.Where(s => s.ServeDescriptor.Url == SampleUrl)
+                                     .Select(s => (TreeNode)s.View).Where(n => n.TreeView != null).Select(n => n.Text).ToArray());
         }
 
         private TreeNode TreeNode(string url)

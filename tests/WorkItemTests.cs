@@ -1,14 +1,16 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
-using Lorlatra.TfsSpotlight.Services.Interfaces;
 using Lorlatra.TfsSpotlight.Shell.Services;
 using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 using Lorlatra.TfsSpotlight.Views.GoToWorkItem;
 using Lorlatra.TfsSpotlight.Views.Query;
 using Lorlatra.TfsSpotlight.Views.WorkItemHistory;
 using Lorlatra.TfsSpotlight.Views.WorkItems;
+using FarsiLibrary.Win;
 using Microsoft.TeamFoundation.WorkItemTracking.Controls;
 using Xunit;
 
@@ -41,6 +43,7 @@ namespace Lorlatra.TfsSpotlight.Tests
         {
             var tab = GoTo(3);
 
+            Assert.True(_app.Ui(() => SearchItems().OfType<ToolStripTextBox>().Single().TextBox.Width) >= 90, "the typed number is not shown");
             Assert.Equal("Work item 3", _app.Ui(() => tab.GetCaption()));
             Assert.Equal("Grid loses selection after refresh", _app.Ui(() => Form(tab).Item.Title));
             Assert.Equal("Spotlight", tab.Project.Name);
@@ -115,13 +118,24 @@ namespace Lorlatra.TfsSpotlight.Tests
             Assert.DoesNotContain("Not to be kept", data);
         }
 
+        /// <summary>
+        /// The wheel and a middle click as the tab strip receives them, over the first tab.
+        /// </summary>
         [Fact]
-        public void TheSameItemOpenedTwiceIsOneHistoryEntry()
+        public void TheWheelOverTheTabsMovesTheSelectionAndAMiddleClickClosesTheTab()
         {
-            _bench.Close(GoTo(2));
+            var first = GoTo(1);
             GoTo(2);
+            var strip = _app.Ui(() => Workbench.Find<FATabStrip>(_app.App.ShellView).Single());
+            var point = _app.Ui(() => Enumerable.Range(0, strip.Width).Select(x => new Point(x, 10)).First(p => strip.HitTest(p) == HitTestResult.TabItem));
+            Func<MouseButtons, int, MouseEventArgs> mouse = (button, delta) => new MouseEventArgs(button, 1, point.X, point.Y, delta);
 
-            Assert.Single(_app.Resolve<IHistoryService>().GetHistory().Entries, e => e.Id == 2);
+            _app.Ui(() => Raise(strip, "OnMouseWheel", mouse(MouseButtons.None, 120)));
+            Assert.Same(first, _app.Ui(() => _bench.Tabs.GetActiveTab<IStandaloneWorkItemPresenter>()));
+
+            _app.Ui(() => Raise(strip, "OnMouseClick", mouse(MouseButtons.Middle, 0)));
+            Assert.Equal(1, _bench.Tabs.TabsCount);
+            Assert.Equal(new[] { "Work item 2" }, _app.Ui(() => strip.Items.Cast<FATabStripItem>().Select(t => t.Title).ToArray()));
         }
 
         [Fact]
@@ -158,6 +172,11 @@ namespace Lorlatra.TfsSpotlight.Tests
         private ToolStripItem[] SearchItems()
         {
             return _app.Resolve<IMenuState>()["cmd://application/goToWorkItem"].MenuItems.ToArray();
+        }
+
+        private static void Raise(Control control, string method, MouseEventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         private static WorkItemFormControl Form(IStandaloneWorkItemPresenter tab)

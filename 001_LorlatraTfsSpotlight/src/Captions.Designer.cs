@@ -165,6 +165,15 @@ namespace Lorlatra.TfsSpotlight {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Builds ({0}).
+        /// </summary>
+        internal static string TabBuilds {
+            get {
+                return ResourceManager.GetString("TabBuilds", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Settings.
         /// </summary>
         internal static string TabSettings {

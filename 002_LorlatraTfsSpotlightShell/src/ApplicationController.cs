@@ -195,8 +195,13 @@ namespace Lorlatra.TfsSpotlight.Shell
             IsolatedStorageService.Save(shellLayout, "ShellLayout.state");
         }
 
+        /// <summary>
+        /// Closes as Exit does, which ends the process; the program is started again as it ends.
+        /// </summary>
         public void RestartApplication()
         {
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Application.Restart();
+            CloseApplication();
         }
 
         public void CloseApplication()

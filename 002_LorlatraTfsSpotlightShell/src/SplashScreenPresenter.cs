@@ -21,11 +21,13 @@ namespace Lorlatra.TfsSpotlight.Shell
         }
 
         /// <summary>
-        /// Shows the splash and paints it at once, as no message loop runs yet.
+        /// Shows the splash and paints it at once, as no message loop runs yet: the window's
+        /// events are handled here, so that it is drawn once it is mapped.
         /// </summary>
         public void FadeIn()
         {
             _view.Show();
+            Application.DoEvents();
             _view.Refresh();
         }
 

@@ -76,11 +76,6 @@ namespace FarsiLibrary.Win
         }
 
         /// <summary>
-        /// Kept only; every tab of the strip is drawn.
-        /// </summary>
-        public bool IsDrawn { get; set; }
-
-        /// <summary>
         /// Kept up to date by the strip; setting it does not select the tab (use SelectedItem).
         /// </summary>
         public bool Selected { get; set; }

@@ -62,15 +62,6 @@ namespace StructureMap
             return new ExplicitArgsExpression(type => args.GetInstance(type));
         }
 
-        /// <summary>
-        /// Starts again with a new empty container.
-        /// </summary>
-        public static void Reset()
-        {
-            _container = new Container();
-            _plugged = new Dictionary<Type, List<KeyValuePair<Type, string>>>();
-        }
-
         private static void Scan(ConfigurationExpression x, Assembly assembly)
         {
             var found = new Dictionary<Type, List<KeyValuePair<Type, string>>>();

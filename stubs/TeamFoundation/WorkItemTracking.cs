@@ -199,7 +199,6 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Client
             Name = (string)data.Attribute("name");
             QueryGuid = (Guid)data.Attribute("guid");
             QueryScope = (QueryScope)Enum.Parse(typeof(QueryScope), (string)data.Attribute("scope") ?? "Public");
-            Description = (string)data.Attribute("description") ?? string.Empty;
             QueryText = data.Value.Trim();
         }
 
@@ -207,7 +206,6 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Client
         public string QueryText { get; private set; }
         public Guid QueryGuid { get; private set; }
         public QueryScope QueryScope { get; private set; }
-        public string Description { get; private set; }
     }
 
     public class StoredQueryCollection : ReadOnlyCollection<StoredQuery>
@@ -317,7 +315,6 @@ namespace Microsoft.TeamFoundation.WorkItemTracking.Client
         public int Id { get { return (int?)Fields["System.Id"].Value ?? 0; } }
         public string Title { get { return (string)this["System.Title"]; } set { this["System.Title"] = value; } }
         public string State { get { return (string)this["System.State"]; } }
-        public string Reason { get { return (string)this["System.Reason"]; } }
         public DateTime CreatedDate { get { return (DateTime?)this["System.CreatedDate"] ?? DateTime.MinValue; } }
         public string CreatedBy { get { return (string)this["System.CreatedBy"]; } }
         public WorkItemType Type { get; private set; }

@@ -14,19 +14,19 @@ namespace Lorlatra.TfsSpotlight.Commands
     [Author("Sample Author")]
     public class AboutCommand : ICommand
     {
-        private readonly ApplicationController _applicationController;
-        private readonly Form _mainForm;
+        private ApplicationController ApplicationController { get; set; }
+        private Form MainForm { get; set; }
 
         public AboutCommand(IApplicationController applicationController, Form mainForm)
         {
-            _applicationController = (ApplicationController)applicationController;
-            _mainForm = mainForm;
+            ApplicationController = (ApplicationController)applicationController;
+            MainForm = mainForm;
         }
 
         public void Execute()
         {
-            var name = _applicationController.ApplicationName;
-            MessageBox.Show(_mainForm, string.Format(Messages.MsgAbout, name, Environment.NewLine, typeof(AboutCommand).Assembly.GetName().Version),
+            var name = ApplicationController.ApplicationName;
+            MessageBox.Show(MainForm, string.Format(Messages.MsgAbout, name, Environment.NewLine, typeof(AboutCommand).Assembly.GetName().Version),
                             name, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }

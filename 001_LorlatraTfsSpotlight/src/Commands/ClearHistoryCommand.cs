@@ -13,19 +13,19 @@ namespace Lorlatra.TfsSpotlight.Commands
     [Author("Sample Author")]
     public class ClearHistoryCommand : ICommand
     {
-        private readonly IHistoryService _historyService;
-        private readonly IHistoryPresenter _historyPresenter;
+        private IHistoryService HistoryService { get; set; }
+        private IHistoryPresenter HistoryPresenter { get; set; }
 
         public ClearHistoryCommand(IHistoryService historyService, IHistoryPresenter historyPresenter)
         {
-            _historyService = historyService;
-            _historyPresenter = historyPresenter;
+            HistoryService = historyService;
+            HistoryPresenter = historyPresenter;
         }
 
         public void Execute()
         {
-            _historyService.ClearHistory();
-            _historyPresenter.HandleRefresh();
+            HistoryService.ClearHistory();
+            HistoryPresenter.HandleRefresh();
         }
     }
 }

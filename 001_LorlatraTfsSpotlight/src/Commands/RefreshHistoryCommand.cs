@@ -9,16 +9,16 @@ namespace Lorlatra.TfsSpotlight.Commands
     [Author("Sample Author")]
     public class RefreshHistoryCommand : ICommand
     {
-        private readonly IHistoryPresenter _historyPresenter;
+        private IHistoryPresenter HistoryPresenter { get; set; }
 
         public RefreshHistoryCommand(IHistoryPresenter historyPresenter)
         {
-            _historyPresenter = historyPresenter;
+            HistoryPresenter = historyPresenter;
         }
 
         public void Execute()
         {
-            _historyPresenter.HandleRefresh();
+            HistoryPresenter.HandleRefresh();
         }
     }
 }

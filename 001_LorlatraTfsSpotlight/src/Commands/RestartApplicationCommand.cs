@@ -1,4 +1,5 @@
 using Lorlatra.Common;
+using Lorlatra.TfsSpotlight.Shell;
 using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 using StructureMap;
 
@@ -8,8 +9,16 @@ namespace Lorlatra.TfsSpotlight.Commands
     [Author("Sample Author")]
     public class RestartApplicationCommand : ICommand
     {
+        private IApplicationController ApplicationController { get; set; }
+
+        public RestartApplicationCommand(IApplicationController applicationController)
+        {
+            ApplicationController = applicationController;
+        }
+
         public void Execute()
         {
+            ApplicationController.RestartApplication();
         }
     }
 }

@@ -49,8 +49,8 @@ namespace Lorlatra.TfsSpotlight.Views
 
         private bool ActivateRefreshCommand()
         {
-            // Commands stay off while the parent query is busy (or not the active tab), so a refresh cannot overlap query
-            // work.
+            // Commands stay off while the parent query is busy (or not the active tab), so a
+            // refresh cannot overlap query work.
             return _parent.EmbeddedWorkItemCommandsAcivator() && _dataSource != null;
         }
 

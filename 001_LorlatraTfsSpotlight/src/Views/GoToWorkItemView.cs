@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Lorlatra.Common;
 using Lorlatra.TfsSpotlight.Shell;
@@ -16,9 +17,8 @@ namespace Lorlatra.TfsSpotlight.Views.GoToWorkItem
         {
             _splitButton = splitButton;
             _textBox = textBox;
-            // An auto-sized tool strip text box is laid out with no width under Mono.
-            _textBox.AutoSize = false;
-            _textBox.Width = 100;
+            // Mono lays a tool strip text box out at the width of its text, none while empty.
+            _textBox.TextBox.MinimumSize = new Size(90, 0);
             _splitButton.Click += HandleSplitButtonClick;
             _textBox.KeyDown+=HandleTextBoxKeyDown;
             _splitButton.DropDownOpening += (sender, e) => _presenter.HandleDropDownOpening();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 
@@ -19,6 +20,11 @@ namespace Lorlatra.TfsSpotlight.Shell.Data
         /// Error message per property name, from the last validation.
         /// </summary>
         private Dictionary<string, string> _errors = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Values of T's own properties when the entity was first validated or last marked old.
+        /// </summary>
+        private Dictionary<string, object> _cleanValues;
 
         #endregion
 
@@ -63,6 +69,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Data
         public void MarkOld()
         {
             IsDirty = false;
+            _cleanValues = GetValues();
         }
 
         #endregion
@@ -70,11 +77,16 @@ namespace Lorlatra.TfsSpotlight.Shell.Data
         #region Protected Methods
 
         /// <summary>
-        /// Marks the entity dirty, validates it and raises PropertyChanged.
+        /// Marks the entity dirty unless the property still has its clean value (a binding writes
+        /// back what it was given), validates it and raises PropertyChanged.
         /// </summary>
         protected void OnPropertyChanged(string propertyName)
         {
-            IsDirty = true;
+            object cleanValue;
+            if (_cleanValues == null || !_cleanValues.TryGetValue(propertyName, out cleanValue) || !Equals(cleanValue, GetValues()[propertyName]))
+            {
+                IsDirty = true;
+            }
             Validate();
 
             if (PropertyChanged != null)
@@ -84,24 +96,16 @@ namespace Lorlatra.TfsSpotlight.Shell.Data
         }
 
         /// <summary>
-        /// Sets the field and reports the change, only when the value differs.
-        /// </summary>
-        protected void SetProperty<TValue>(ref TValue field, TValue value, string propertyName)
-        {
-            if (EqualityComparer<TValue>.Default.Equals(field, value))
-            {
-                return;
-            }
-
-            field = value;
-            OnPropertyChanged(propertyName);
-        }
-
-        /// <summary>
-        /// Checks the validator attributes and keeps the first message of each failing property.
+        /// Checks the validator attributes and keeps the first message of each failing property;
+        /// the first validation of a clean entity records its clean values.
         /// </summary>
         protected bool Validate()
         {
+            if (_cleanValues == null && !IsDirty)
+            {
+                _cleanValues = GetValues();
+            }
+
             var results = Validation.Validate((T)this);
             var errors = new Dictionary<string, string>();
 
@@ -115,6 +119,13 @@ namespace Lorlatra.TfsSpotlight.Shell.Data
 
             _errors = errors;
             return results.IsValid;
+        }
+
+        private Dictionary<string, object> GetValues()
+        {
+            return typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                .Where(property => property.CanRead && property.GetIndexParameters().Length == 0)
+                .ToDictionary(property => property.Name, property => property.GetValue(this, null));
         }
 
         #endregion

@@ -10,8 +10,6 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
     using Lorlatra.TfsSpotlight.Shell.Proxies.Interfaces;
     using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 
-    using StructureMap;
-
     /// <summary>
     /// konfiguracja polecenia
     /// </summary>
@@ -70,8 +68,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
         }
 
         /// <summary>
-        /// Runs the command when one of its items is clicked; the container's menu service when
-        /// not set.
+        /// Runs the command when one of its items is clicked.
         /// </summary>
         public IMenuService MenuService
         {
@@ -123,7 +120,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
         {
             var button = new ToolStripButton(Name, Image) { Name = CommandName, ToolTipText = Name, Enabled = IsActive };
 
-            button.Click += (sender, e) => (MenuService ?? ObjectFactory.GetInstance<IMenuService>()).RunCommand(CommandName);
+            button.Click += (sender, e) => MenuService.RunCommand(CommandName);
             MenuItems.Add(button);
 
             return button;
@@ -170,7 +167,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
 
         /// <summary>
         /// Items owned by a control on another thread are updated through Invoke on their owner;
-        /// item.Owner must be non-null.
+        /// an item with no owner, or a disposed one, is set directly.
         /// </summary>
         private void UpdateMenuItems(bool enabled)
         {

@@ -76,7 +76,7 @@ namespace Lorlatra.TfsSpotlight.Views.Builds
 
         public override string GetCaption()
         {
-            return string.Format("Builds ({0})", BuildDescriptor.Name);
+            return string.Format(Captions.TabBuilds, BuildDescriptor.Name);
         }
 
         public override void HandleSave()

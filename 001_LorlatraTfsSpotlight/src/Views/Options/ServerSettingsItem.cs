@@ -18,7 +18,7 @@ namespace Lorlatra.TfsSpotlight.Views.Options
 		/// Validation fails on an empty name; only a minimum length of one is checked, with no
 		/// upper bound.
 		/// </summary>
-		[StringLengthValidator(1, RangeBoundaryType.Inclusive, 0, RangeBoundaryType.Ignore, MessageTemplate = "Enter the server name")]
+		[StringLengthValidator(1, RangeBoundaryType.Inclusive, 0, RangeBoundaryType.Ignore, MessageTemplate = "Podaj nazwę serwera")]
 		public string Name 
 		{
 			get { return ServerDescriptor.Name; }

@@ -95,7 +95,8 @@ namespace Lorlatra.TfsSpotlight.Views.Servers
 
         public void HandleServerRemoved(ServerDescriptor serverDescriptor)
         {
-            var server = Model.DataSource.Find(s => s.ServeDescriptor.Equals(serverDescriptor));
+            // Equals compares URLs only; the name tells apart two entries of one server.
+            var server = Model.DataSource.Find(s => s.ServeDescriptor.Equals(serverDescriptor) && s.ServeDescriptor.Name == serverDescriptor.Name);
             if (server == null)
                 return;
 
