@@ -47,21 +47,24 @@ namespace Lorlatra.TfsSpotlight.Tests
             AddServer(view, "Sample");
             AddServer(view, "Second");
             Run("cmd://application/tab/save");
-            Assert.True(_app.WaitUntil(() => TreeNames().SequenceEqual(new[] { "Sample", "Second" })));
+            Assert.True(_app.WaitUntil(() => TreeNames().SequenceEqual(new[] { "Sample", "Second" }) && !Settings().IsDirty));
             Assert.Equal(new[] { "Sample", "Second" }, SavedServers().Select(s => s.Name));
             CloseSettings();
 
             view = OpenSettings();
-            Assert.False(_app.Ui(() => _app.Resolve<ITabsService>().GetActiveTab<IOptionsPresenter>().IsDirty));
-            _app.Ui(() => Field<ListBox>(view, "lbServers").SelectedIndex = 1);
-            Click(view, "btnDeleteServer");
+            Assert.False(_app.Ui(() => Settings().IsDirty));
+            _app.Ui(() =>
+                        {
+                            Field<ListBox>(view, "lbServers").SelectedIndex = 1;
+                            Field<Button>(view, "btnDeleteServer").PerformClick();
+                        });
             Run("cmd://application/tab/save");
-            Assert.True(_app.WaitUntil(() => TreeNames().SequenceEqual(new[] { "Sample" })));
+            Assert.True(_app.WaitUntil(() => TreeNames().SequenceEqual(new[] { "Sample" }) && !Settings().IsDirty));
             Assert.Equal(new[] { "Sample" }, SavedServers().Select(s => s.Name));
 
             Click(view, "btnDeleteServer");
             Run("cmd://application/tab/save");
-            Assert.True(_app.WaitUntil(() => !InTree(SampleUrl)));
+            Assert.True(_app.WaitUntil(() => !InTree(SampleUrl) && !Settings().IsDirty));
             Assert.Empty(SavedServers());
             var questions = _app.Questions.Count;
             CloseSettings();
@@ -75,7 +78,7 @@ namespace Lorlatra.TfsSpotlight.Tests
             var view = OpenSettings();
             Click(view, "btnNewServer");
             _app.Ui(() => Field<TextBox>(view, "tbServerUrl").Text = SampleUrl);
-            _app.Resolve<ITabsService>().GetActiveTab<IOptionsPresenter>().HandleSave();
+            Settings().HandleSave();
 
             Assert.Equal("Podaj nazwę serwera", _app.Ui(() => Field<ErrorProvider>(view, "epServers").GetError(Field<TextBox>(view, "tbServerName"))));
             Assert.Empty(SavedServers());
@@ -206,7 +209,7 @@ namespace Lorlatra.TfsSpotlight.Tests
         private object OpenSettings()
         {
             Run("cmd://application/openSettings");
-            var view = _app.Ui(() => _app.Resolve<ITabsService>().GetActiveTab<IOptionsPresenter>().Control);
+            var view = _app.Ui(() => Settings().Control);
             Assert.True(_app.WaitUntil(() => Field<BindingSource>(view, "bsServers").DataSource is IList<ServerSettingsItem>));
             return view;
         }
@@ -221,13 +224,14 @@ namespace Lorlatra.TfsSpotlight.Tests
                         });
         }
 
+        private IOptionsPresenter Settings()
+        {
+            return _app.Resolve<ITabsService>().GetActiveTab<IOptionsPresenter>();
+        }
+
         private void CloseSettings()
         {
-            _app.Ui(() =>
-                        {
-                            var tabs = _app.Resolve<ITabsService>();
-                            tabs.CloseTab(tabs.GetActiveTab<IOptionsPresenter>());
-                        });
+            _app.Ui(() => _app.Resolve<ITabsService>().CloseTab(Settings()));
         }
 
         private void Run(string command)
