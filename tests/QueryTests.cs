@@ -11,6 +11,7 @@ using Lorlatra.TfsSpotlight.Shell.Services.Interfaces;
 using Lorlatra.TfsSpotlight.Views.Query;
 using Lorlatra.TfsSpotlight.Views.Server;
 using Lorlatra.TfsSpotlight.Views.Servers;
+using Lorlatra.TfsSpotlight.Views.WorkItemHistory;
 using Microsoft.TeamFoundation.WorkItemTracking.Controls;
 using Xunit;
 
@@ -46,14 +47,13 @@ namespace Lorlatra.TfsSpotlight.Tests
             Assert.Contains(_app.Ui(() => Headers(query)), h => h.Values.Heading == "All Work Items" && h.Values.Description == "7 work items");
             Assert.Equal(new[] { "ID", "Work Item Type", "Title", "State", "Assigned To" }, _app.Ui(() => Grid(query).Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray()));
             Assert.Equal(1, query.SelectedWorkItemId);
-            Assert.True(_app.WaitUntil(() => Form(query).Item != null && Form(query).Item.Id == 1));
+            Assert.Equal(1, _app.Ui(() => Form(query).Item.Id));
         }
 
         [Fact]
         public void EditAndSaveWritesTheValueToTheServer()
         {
             var query = RunQuery("Spotlight", "All Work Items");
-            Assert.True(_app.WaitUntil(() => Form(query).Item != null));
 
             _app.Ui(() => Form(query).Item.Title = "Edited in the form");
             Assert.True(_app.WaitUntil(() => Dirty(query) && _bench.Enabled("cmd://application/tab/save")));
@@ -94,7 +94,6 @@ namespace Lorlatra.TfsSpotlight.Tests
         public void RequiredFieldLeftEmptyIsRefusedAndTheItemStaysDirty()
         {
             var query = RunQuery("Spotlight", "All Work Items");
-            Assert.True(_app.WaitUntil(() => Form(query).Item != null));
             var before = File.ReadAllText(_app.DataFile);
 
             _app.Ui(() => Form(query).Item.Title = string.Empty);
@@ -116,7 +115,7 @@ namespace Lorlatra.TfsSpotlight.Tests
             _app.Ui(() => query.HandleSelectNextWorkItem());
 
             Assert.Equal(5, query.SelectedWorkItemId);
-            Assert.True(_app.WaitUntil(() => Form(query).Item.Id == 5 && _bench.Enabled("cmd://application/query/prevoius")));
+            Assert.True(_app.WaitUntil(() => Shows(query, 5) && _bench.Enabled("cmd://application/query/prevoius")));
         }
 
         [Fact]
@@ -133,7 +132,8 @@ namespace Lorlatra.TfsSpotlight.Tests
         }
 
         /// <summary>
-        /// Runs the stored query from its node in the Servers tree, waits for its rows.
+        /// Runs the stored query from its node in the Servers tree, waits for its rows and, when it has
+        /// some, for the first row's item to be loaded into the form.
         /// </summary>
         private IQueryPresenter RunQuery(string project, string name)
         {
@@ -146,8 +146,19 @@ namespace Lorlatra.TfsSpotlight.Tests
             IQueryPresenter query = null;
             // The progress picture shows until the first run ends.
             Assert.True(_app.WaitUntil(() => (query = _bench.Tabs.GetActiveTab<IQueryPresenter>()) != null && query.Query.Name == name &&
-                                             !Workbench.Find<PictureBox>(query).Single().Visible && !query.IsWorking));
+                                             !Workbench.Find<PictureBox>(query).Single().Visible && !query.IsWorking &&
+                                             (Grid(query).RowCount == 0 || Shows(query, query.SelectedWorkItemId))));
             return query;
+        }
+
+        /// <summary>
+        /// The form shows the item and its load has ended: the status bar no longer says it is loading
+        /// (the load re-evaluates the commands and clears the status bar on a pool thread last).
+        /// </summary>
+        private bool Shows(IQueryPresenter query, int id)
+        {
+            var item = Form(query).Item;
+            return item != null && item.Id == id && !_bench.Status().Contains("Loading work item");
         }
 
         private static bool Dirty(IQueryPresenter query)
@@ -250,11 +261,15 @@ namespace Lorlatra.TfsSpotlight.Tests
             _app.Ui(() => _app.Resolve<IServersPresenter>().HandleServerRemoved(Server.ServeDescriptor));
             File.WriteAllText(_app.DataFile, _data);
 
+            // The refreshes of the items this test opened have ended once the list shows the history; the
+            // restored one is shown on the window's thread, so that no refresh outlives the window.
             var history = _app.Resolve<IHistoryService>();
+            var list = (ListBox)_app.Resolve<IHistoryView>();
+            Assert.True(_app.WaitUntil(() => list.Items.Cast<HistoryEntryItem>().Select(i => i.HistoryEntry.Id).SequenceEqual(history.GetHistory().Entries.Select(e => e.Id))));
             history.ClearHistory();
             for (var i = _history.Count - 1; i >= 0; i--)
                 history.RegisterOperation(_history[i]);
-            Run("cmd://application/history/refresh");
+            _app.Ui(() => _app.Resolve<IHistoryPresenter>().HandleRefresh());
         }
 
         /// <summary>

@@ -142,7 +142,8 @@ namespace Lorlatra.TfsSpotlight.Tests
             {
                 Select(connected);
                 Run("cmd://application/connect");
-                Assert.True(_app.WaitUntil(() => Children(connected).Length == 2 && connected.CanDisconnect));
+                // The connect has ended once its buttons follow it.
+                Assert.True(_app.WaitUntil(() => Children(connected).Length == 2 && States().SequenceEqual(new[] { false, true, true, true })));
 
                 // A query node stands for its server.
                 _app.Ui(() => Node(connected).TreeView.SelectedNode = Node(connected).Nodes[0].Nodes[0]);

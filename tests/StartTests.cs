@@ -345,8 +345,8 @@ namespace Lorlatra.TfsSpotlight.Tests
                 try
                 {
                     var window = IntPtr.Zero;
-                    Assert.True(SpinWait(() => (window = X11.FindWindows(title).Except(others).FirstOrDefault()) != IntPtr.Zero, 60000), "no window " + title);
-                    System.Threading.Thread.Sleep(2000);
+                    // Its window is created before the layout is applied and shown once the program is built.
+                    Assert.True(SpinWait(() => (window = X11.FindWindows(title).Except(others).FirstOrDefault(X11.IsShown)) != IntPtr.Zero, 60000), "no window " + title);
                     X11.Close(window);
                     Assert.True(program.WaitForExit(30000));
                     Assert.Equal(0, program.ExitCode);
@@ -382,6 +382,21 @@ namespace Lorlatra.TfsSpotlight.Tests
         {
             private const string Lib = "libX11.so.6";
 
+            /// <summary>
+            /// XWindowAttributes up to its map state.
+            /// </summary>
+            [StructLayout(LayoutKind.Sequential, Size = 256)]
+            private struct WindowAttributes
+            {
+                public int X, Y, Width, Height, BorderWidth, Depth;
+                public IntPtr Visual, Root;
+                public int Class, BitGravity, WinGravity, BackingStore;
+                public IntPtr BackingPlanes, BackingPixel;
+                public int SaveUnder;
+                public IntPtr Colormap;
+                public int MapInstalled, MapState;
+            }
+
             [StructLayout(LayoutKind.Sequential, Size = 192)]
             private struct ClientMessageEvent
             {
@@ -405,6 +420,24 @@ namespace Lorlatra.TfsSpotlight.Tests
             [DllImport(Lib)] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
             [DllImport(Lib)] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessageEvent e);
             [DllImport(Lib)] private static extern int XFlush(IntPtr display);
+            [DllImport(Lib)] private static extern int XGetWindowAttributes(IntPtr display, IntPtr window, out WindowAttributes attributes);
+
+            /// <summary>
+            /// Whether the window is mapped and viewable (IsViewable).
+            /// </summary>
+            public static bool IsShown(IntPtr window)
+            {
+                var display = XOpenDisplay(IntPtr.Zero);
+                try
+                {
+                    WindowAttributes attributes;
+                    return XGetWindowAttributes(display, window, out attributes) != 0 && attributes.MapState == 2;
+                }
+                finally
+                {
+                    XCloseDisplay(display);
+                }
+            }
 
             public static List<IntPtr> FindWindows(string title)
             {

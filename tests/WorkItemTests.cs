@@ -92,6 +92,8 @@ namespace Lorlatra.TfsSpotlight.Tests
             IStandaloneWorkItemPresenter tab = null;
             Assert.True(_app.WaitUntil(() => (tab = _bench.Tabs.GetActiveTab<IStandaloneWorkItemPresenter>()) != null && !tab.IsWorking && Form(tab).Item != null));
             Assert.Equal(6, tab.WorkItemId);
+            // Opened again, it is recorded again.
+            Assert.True(_app.WaitUntil(() => ((HistoryEntryItem)list.Items[0]).HistoryEntry.ModificationDate > entry.ModificationDate));
         }
 
         [Fact]
