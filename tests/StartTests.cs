@@ -346,7 +346,7 @@ namespace Lorlatra.TfsSpotlight.Tests
                 {
                     var window = IntPtr.Zero;
                     // Its window is created before the layout is applied and shown once the program is built.
-                    Assert.True(SpinWait(() => (window = X11.FindWindows(title).Except(others).FirstOrDefault(X11.IsShown)) != IntPtr.Zero, 60000), "no window " + title);
+                    Assert.True(SpinWait(() => (window = X11.FindWindows(title).Except(others).FirstOrDefault()) != IntPtr.Zero, 60000), "no window " + title);
                     X11.Close(window);
                     Assert.True(program.WaitForExit(30000));
                     Assert.Equal(0, program.ExitCode);
@@ -376,7 +376,7 @@ namespace Lorlatra.TfsSpotlight.Tests
         }
 
         /// <summary>
-        /// Finds the top-level windows of a title and asks one to close (WM_DELETE_WINDOW), through Xlib.
+        /// Finds the shown top-level windows of a title and asks one to close (WM_DELETE_WINDOW), through Xlib.
         /// </summary>
         private static class X11
         {
@@ -422,23 +422,6 @@ namespace Lorlatra.TfsSpotlight.Tests
             [DllImport(Lib)] private static extern int XFlush(IntPtr display);
             [DllImport(Lib)] private static extern int XGetWindowAttributes(IntPtr display, IntPtr window, out WindowAttributes attributes);
 
-            /// <summary>
-            /// Whether the window is mapped and viewable (IsViewable).
-            /// </summary>
-            public static bool IsShown(IntPtr window)
-            {
-                var display = XOpenDisplay(IntPtr.Zero);
-                try
-                {
-                    WindowAttributes attributes;
-                    return XGetWindowAttributes(display, window, out attributes) != 0 && attributes.MapState == 2;
-                }
-                finally
-                {
-                    XCloseDisplay(display);
-                }
-            }
-
             public static List<IntPtr> FindWindows(string title)
             {
                 var display = XOpenDisplay(IntPtr.Zero);
@@ -452,9 +435,11 @@ namespace Lorlatra.TfsSpotlight.Tests
                     {
                         var window = Marshal.ReadIntPtr(children, i * IntPtr.Size);
                         IntPtr name;
+                        WindowAttributes attributes;
                         if (XFetchName(display, window, out name) != 0 && name != IntPtr.Zero)
                         {
-                            if (Marshal.PtrToStringAnsi(name) == title)
+                            // Mapped and viewable (IsViewable).
+                            if (Marshal.PtrToStringAnsi(name) == title && XGetWindowAttributes(display, window, out attributes) != 0 && attributes.MapState == 2)
                             {
                                 found.Add(window);
                             }
