@@ -44,6 +44,15 @@ namespace Lorlatra.TfsSpotlight.Tests
         }
 
         [Fact]
+        public void AFieldOnlySomeTypesHaveCountsTheItemsThatHaveIt()
+        {
+            // The newest item is a Task, so Remaining Work is offered; the Bug and Requirement lack it.
+            var chart = OpenChart("Phoenix", "Created Since March");
+            Choose(chart, "kcbFields", "Remaining Work");
+            Assert.Equal(new[] { "0=1", "3=1" }, Points(chart));
+        }
+
+        [Fact]
         public void SortByCountOrdersThePointsByCount()
         {
             var chart = OpenChart("Phoenix", "All Work Items");

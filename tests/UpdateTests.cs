@@ -32,7 +32,7 @@ namespace Lorlatra.TfsSpotlight.Tests
             using (Serve("10001.0.0.0"))
             {
                 _app.Resolve<IUpdateService>().CheckForUpdates();
-                Assert.True(_app.WaitUntil(() => MonitBar.Visible && MonitBar.Values.Heading.Contains("10001.0.0.0")));
+                Assert.True(_app.WaitUntil(() => MonitBar.Visible && MonitBar.Values.Heading.Contains("10001.0.0.0 is out")));
 
                 _app.Ui(() => typeof(KryptonHeader).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MonitBar, new object[] { EventArgs.Empty }));
 

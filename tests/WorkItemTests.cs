@@ -86,8 +86,15 @@ namespace Lorlatra.TfsSpotlight.Tests
             Assert.Equal("Write the chart view", entry.Title);
             Assert.Equal("http://localhost:8080/tfs", entry.Server.Url);
 
-            _app.Ui(() => list.SelectedIndex = 0);
-            _bench.Run("cmd://application/history/open");
+            // A double click on the first row, as the list receives it; its subscribers hear it too.
+            var heard = 0;
+            _app.Ui(() =>
+            {
+                list.SelectedIndex = 0;
+                list.MouseDoubleClick += (sender, e) => heard++;
+                typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
+            });
+            Assert.Equal(1, heard);
 
             IStandaloneWorkItemPresenter tab = null;
             Assert.True(_app.WaitUntil(() => (tab = _bench.Tabs.GetActiveTab<IStandaloneWorkItemPresenter>()) != null && !tab.IsWorking && Form(tab).Item != null));

@@ -185,11 +185,17 @@ namespace Lorlatra.TfsSpotlight.Shell
                     shellLayout.Location = oldShellLayout.Location;
                     shellLayout.Size = oldShellLayout.Size;
                 }
+            }
+            else if (shellLayout.WindowState == FormWindowState.Minimized)
+            {
+                // Without earlier bounds the minimized ones are not kept; empty counts as unset.
+                shellLayout.Location = Point.Empty;
+                shellLayout.Size = Size.Empty;
+            }
 
-                if (shellLayout.WindowState == FormWindowState.Minimized)
-                {
-                    shellLayout.WindowState = FormWindowState.Normal;
-                }
+            if (shellLayout.WindowState == FormWindowState.Minimized)
+            {
+                shellLayout.WindowState = FormWindowState.Normal;
             }
 
             IsolatedStorageService.Save(shellLayout, "ShellLayout.state");

@@ -20,7 +20,7 @@ namespace Lorlatra.TfsSpotlight.Updater
         private ILogger Logger { get; set; }
         private IMonitService MonitService { get; set; }
         private ICommandRunner CommandRunner { get; set; }
-        private readonly string _updateSource = "http://updates.example/TfsSpotlight/Update.xml";
+        private readonly string _updateSource = "https://updates.example/TfsSpotlight/Update.xml";
         private readonly string _packageTempFileName = "UpdatePackage.zip";
 
         public UpdateService(ILogger logger, IMonitService monitService, ICommandRunner commandRunner)
@@ -45,7 +45,7 @@ namespace Lorlatra.TfsSpotlight.Updater
                 if (remoteVersion > currentVersion)
                 {
                     MonitService.SetMonitPanelMessage(
-                        string.Format(Messages.MsgNewUpdateFound, currentVersion.Version, remoteVersion.Version),
+                        string.Format(Messages.MsgNewUpdateFound, remoteVersion.Version, currentVersion.Version),
                         InstallUpdate
                     );
                 }
@@ -75,6 +75,12 @@ namespace Lorlatra.TfsSpotlight.Updater
                 try
                 {
                     var remoteVersionInfo = GetRemoteVersionInfo();
+                    var package = new Uri(remoteVersionInfo.Package);
+
+                    // The package comes over the manifest's own transport, so an https manifest
+                    // cannot hand the download over to plain http.
+                    if (package.Scheme != new Uri(_updateSource).Scheme)
+                        throw new WebException(Messages.MsgUpdateError);
 
                     Logger.WriteActivity(Messages.LogDownloadingPackage);
 
@@ -89,7 +95,7 @@ namespace Lorlatra.TfsSpotlight.Updater
                             HandleUpdatePackageDownloadCompleted;
 
                         webClient.DownloadFileAsync(
-                            new Uri(remoteVersionInfo.Package),
+                            package,
                             _packageTempFileName);
                     }
                 }
@@ -138,23 +144,29 @@ namespace Lorlatra.TfsSpotlight.Updater
         {
             var tempFile = Path.GetTempFileName();
 
-            using (var client = new WebClient())
+            // The temporary copy goes on every path, also when the download or the manifest fails.
+            try
             {
-                client.DownloadFile(_updateSource, tempFile);
+                using (var client = new WebClient())
+                {
+                    client.DownloadFile(_updateSource, tempFile);
+                }
+
+                var updateInfo = new XmlDocument();
+                updateInfo.XmlResolver = null;
+
+                updateInfo.Load(tempFile);
+
+                var version = updateInfo.DocumentElement.SelectSingleNode("/Update/LatestVersion").InnerText;
+                var package = updateInfo.DocumentElement.SelectSingleNode("/Update/Package").InnerText;
+                var reference = updateInfo.DocumentElement.SelectSingleNode("/Update/Reference").InnerText;
+
+                return new VersionInfo(version, package, reference);
             }
-
-            var updateInfo = new XmlDocument();
-            updateInfo.XmlResolver = null;
-
-            updateInfo.Load(tempFile);
-
-            var version = updateInfo.DocumentElement.SelectSingleNode("/Update/LatestVersion").InnerText;
-            var package = updateInfo.DocumentElement.SelectSingleNode("/Update/Package").InnerText;
-            var reference = updateInfo.DocumentElement.SelectSingleNode("/Update/Reference").InnerText;
-
-            File.Delete(tempFile);
-
-            return new VersionInfo(version, package, reference);
+            finally
+            {
+                File.Delete(tempFile);
+            }
         }
 
         private VersionInfo GetCurrentVersionInfo()

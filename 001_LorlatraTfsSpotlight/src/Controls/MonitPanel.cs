@@ -124,14 +124,14 @@ namespace Lorlatra.TfsSpotlight.Controls
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 			base.OnPaintBackground(e);
-			using(var br = new LinearGradientBrush(e.ClipRectangle,
+			using(var br = new LinearGradientBrush(ClientRectangle,
 				Color.FromArgb(252, 221, 126),
 				Color.FromArgb(255, 170, 49),
 				LinearGradientMode.Vertical))
 			{
 				e.Graphics.FillRectangle(br, e.ClipRectangle);
 			}
-			e.Graphics.DrawRectangle(Pens.DarkGray, e.ClipRectangle);
+			e.Graphics.DrawRectangle(Pens.DarkGray, ClientRectangle);
 		}
 
 		#endregion

@@ -96,6 +96,7 @@ namespace Lorlatra.TfsSpotlight.Views
             }
             catch (Exception e)
             {
+                SetBarCaption();
                 MonitService.ShowStatusMessage(Messages.MsgInternalError, MessageSeverity.Exception);
                 Logger.WriteException(e);
             }

@@ -39,7 +39,7 @@ namespace Lorlatra.TfsSpotlight.Views {
 
         protected override void OnPaintBackground( PaintEventArgs e ) {
             base.OnPaintBackground( e );
-            using( var brush= new LinearGradientBrush( e.ClipRectangle,
+            using( var brush= new LinearGradientBrush( ClientRectangle,
                Color.FromArgb( 252, 221, 126 ),
                Color.FromArgb( 255, 170, 49 ),
                LinearGradientMode.Vertical )
@@ -47,7 +47,7 @@ namespace Lorlatra.TfsSpotlight.Views {
                 e.Graphics.FillRectangle( brush, e.ClipRectangle );
                 }
 
-            e.Graphics.DrawRectangle( Pens.DarkGray, e.ClipRectangle );
+            e.Graphics.DrawRectangle( Pens.DarkGray, ClientRectangle );
             }
 
         /// <summary>

@@ -50,6 +50,7 @@ namespace Lorlatra.TfsSpotlight.Views
             }
 
             bsQueryResult.DataSource = null;
+            gridQueryResult.WorkItemCollection = null;
         }
 
         public void EnableResultGrid()

@@ -138,7 +138,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to TFS Spotlight {1} is out. You have {0}. Click here to update!.
+        ///   Looks up a localized string similar to TFS Spotlight {0} is out. You have {1}. Click here to update!.
         /// </summary>
         internal static string MsgNewUpdateFound {
             get {

@@ -146,7 +146,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Proxies
                                                 {
                                                     if (tab is FATabStripItem)
                                                     {
-                                                        _tabStrip.RemoveTab(tab as TabStripItem);
+                                                        _tabStrip.RemoveTab(tab as FATabStripItem);
                                                     }
                                                 });
         }

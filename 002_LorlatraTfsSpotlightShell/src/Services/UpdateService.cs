@@ -32,7 +32,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
 
         #region Private Fields
 
-        private readonly string _updateSource = ConfigurationManager.AppSettings["UpdateSource"] ?? "http://updates.example/TfsSpotlight/Update.xml";
+        private readonly string _updateSource = ConfigurationManager.AppSettings["UpdateSource"] ?? "https://updates.example/TfsSpotlight/Update.xml";
         private readonly string _packageTempFileName = "UpdatePackage.zip";
 
         #endregion
@@ -68,7 +68,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
 
                     if(remoteVersionInfo > currentVersionInfo)
                     {
-                        MonitService.ShowMonitMessage(string.Format(SR.MsgNewUpdateFound, currentVersionInfo.Version, remoteVersionInfo.Version), InstallUpdate);
+                        MonitService.ShowMonitMessage(string.Format(SR.MsgNewUpdateFound, remoteVersionInfo.Version, currentVersionInfo.Version), InstallUpdate);
                     }
                     else
                     {
@@ -97,6 +97,12 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
                 try
                 {
                     var remoteVersionInfo = GetRemoteVersionInfo();
+                    var package = new Uri(remoteVersionInfo.Package);
+
+                    // The package comes over the manifest's own transport, so an https manifest
+                    // cannot hand the download over to plain http.
+                    if (package.Scheme != new Uri(_updateSource).Scheme)
+                        throw new WebException(SR.MsgUpdateError);
 
                     Logger.WriteActivity(SR.LogDownloadingPackage);
                     using (var client = new WebClient())
@@ -104,7 +110,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
                         MonitService.ShowMonitMessage(SR.MsgDownloadingUpdate);
 
                         client.DownloadFileCompleted += HandleUpdatePackageDownloadCompleted;
-                        client.DownloadFileAsync(new Uri(remoteVersionInfo.Package), _packageTempFileName);
+                        client.DownloadFileAsync(package, _packageTempFileName);
                     }
                 }
                 catch (Exception exception)
@@ -143,26 +149,33 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
         {
             var temp = Path.GetTempFileName();
 
-            using (var client = new WebClient())
+            // The temporary copy goes on every path, also when the download or the manifest fails.
+            try
             {
-                client.DownloadFile(_updateSource, temp);
+                using (var client = new WebClient())
+                {
+                    client.DownloadFile(_updateSource, temp);
+                }
+
+                var doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.Load(temp);
+
+                if (doc.DocumentElement == null)
+                {
+                    return null;
+                }
+
+                var version = doc.DocumentElement.SelectSingleNode("/Update/LatestVersion").InnerText;
+                var package = doc.DocumentElement.SelectSingleNode("/Update/Package").InnerText;
+                var reference = doc.DocumentElement.SelectSingleNode("/Update/Reference").InnerText;
+
+                return new VersionInfo(version, package, reference);
             }
-
-            var doc = new XmlDocument();
-            doc.XmlResolver = null;
-            doc.Load(temp);
-
-            if (doc.DocumentElement == null)
+            finally
             {
-                return null;
+                File.Delete(temp);
             }
-
-            var version = doc.DocumentElement.SelectSingleNode("/Update/LatestVersion").InnerText;
-            var package = doc.DocumentElement.SelectSingleNode("/Update/Package").InnerText;
-            var reference = doc.DocumentElement.SelectSingleNode("/Update/Reference").InnerText;
-
-            File.Delete(temp);
-            return new VersionInfo(version, package, reference);
         }
 
         private static VersionInfo GetCurrentVersionInfo()

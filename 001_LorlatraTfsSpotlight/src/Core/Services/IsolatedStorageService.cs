@@ -34,14 +34,18 @@ namespace Lorlatra.TfsSpotlight.Core.Services
             var userStoreForApplication = IsolatedStorageFile.GetUserStoreForAssembly();
             
             // Any failure, including a type XmlSerializer cannot handle, is logged and swallowed,
-            // so callers get no sign the save did not happen.
+            // so callers get no sign the save did not happen. The entity is serialized before the
+            // file is opened, so a failed serialization leaves the old file as it was.
             try
             {
+                var buffer = new MemoryStream();
+                var x = new XmlSerializer(typeof(T));
+
+                x.Serialize(buffer, entity);
+
                 using (var iStream = new IsolatedStorageFileStream(fileName, FileMode.Create, userStoreForApplication))
                 {
-                    var x = new XmlSerializer(typeof(T));
-
-                    x.Serialize(iStream, entity);
+                    buffer.WriteTo(iStream);
                 }
             }
             catch (Exception exception)

@@ -130,6 +130,7 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView
             // for as long as the image is used.
             var mStream = new MemoryStream();
             chart.SaveImage(mStream, format);
+            mStream.Position = 0;
 
             return Image.FromStream(mStream);
         }

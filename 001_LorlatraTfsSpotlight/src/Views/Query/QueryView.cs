@@ -48,6 +48,7 @@ namespace Lorlatra.TfsSpotlight.Views.Query
             _invoker.RunInControlsThread(() => 
             {
                 bsQueryResult.DataSource = null; 
+                gridQueryResult.WorkItemCollection = null;
             });
         }
         

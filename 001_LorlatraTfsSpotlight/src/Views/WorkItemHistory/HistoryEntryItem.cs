@@ -79,6 +79,7 @@ namespace Lorlatra.TfsSpotlight.Views.WorkItemHistory
 
             entryTitleRect.Inflate(-1,-1);
             TextRenderer.DrawText(e.Graphics, string.Format("{0}", HistoryEntry.Title), idFont, entryTitleRect, Color.Black, TextFormatFlags.WordBreak);
+            idFont.Dispose();
          
         }
 

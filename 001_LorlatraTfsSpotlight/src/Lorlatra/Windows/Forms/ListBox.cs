@@ -78,6 +78,7 @@ namespace Lorlatra.Windows.Forms
 
         protected override void OnMouseDoubleClick(System.Windows.Forms.MouseEventArgs e)
         {
+            base.OnMouseDoubleClick(e);
             var i = IndexFromPoint(e.Location);
             if (i < 0 || i >= Items.Count) return;
 
@@ -93,6 +94,7 @@ namespace Lorlatra.Windows.Forms
         /// </summary>
         protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             if (!EnableHotTrack) return;
 
             int idx = IndexFromPoint(e.Location);

@@ -22,7 +22,7 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView.ChartData
 
 		/// <summary>
 		/// Counts how often each non-null value of the field occurs, keyed by its string form; null
-		/// values are skipped. Calling again adds to the existing counts.
+		/// values, and items whose type lacks the field, are skipped. Calling again adds to the existing counts.
 		/// </summary>
 		public void CreateData(QueryResult result, string fieldName)
 		{
@@ -30,7 +30,7 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView.ChartData
 			object fieldValue;
 			foreach (WorkItem item in result.Result)
 			{
-				fieldValue = item.Fields[fieldName].Value;
+				fieldValue = item.Fields.Contains(fieldName) ? item.Fields[fieldName].Value : null;
 				if( fieldValue != null)
 				{
 					if( !Map.ContainsKey(fieldValue.ToString()))
