@@ -22,7 +22,8 @@ namespace Lorlatra.TfsSpotlight.Views.ChartView.ChartData
 
 		/// <summary>
 		/// Counts how often each non-null value of the field occurs, keyed by its string form; null
-		/// values, and items whose type lacks the field, are skipped. Calling again adds to the existing counts.
+		/// values, and items whose type lacks the field, are skipped. Calling again adds to the
+		/// existing counts.
 		/// </summary>
 		public void CreateData(QueryResult result, string fieldName)
 		{
