@@ -122,11 +122,9 @@ namespace Lorlatra.TfsSpotlight.Controls
         /// </summary>
         public void AddTabAndActivate(ITabStripItem tab)
         {
-            Action action = null;
-
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => AddTabAndActivate(tab));
+                _tabStrip.Invoke(new Action(() => AddTabAndActivate(tab)));
 
                 return;
             }
@@ -139,11 +137,9 @@ namespace Lorlatra.TfsSpotlight.Controls
 
         public void RemoveTab(ITabStripItem tab)
         {
-            Action action = null;
-
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => RemoveTab(tab));
+                _tabStrip.Invoke(new Action(() => RemoveTab(tab)));
 
                 return;
             }
@@ -158,11 +154,9 @@ namespace Lorlatra.TfsSpotlight.Controls
 
         public void SelectTab(ITabStripItem tab)
         {
-            Action action = null;
-
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => SelectTab(tab));
+                _tabStrip.Invoke(new Action(() => SelectTab(tab)));
 
                 return;
             }
@@ -178,11 +172,9 @@ namespace Lorlatra.TfsSpotlight.Controls
         /// </summary>
         public void SelectTab(int index)
         {
-            Action action = null;
-
             if (_tabStrip.InvokeRequired)
             {
-                _tabStrip.Invoke(action = () => SelectTab(index));
+                _tabStrip.Invoke(new Action(() => SelectTab(index)));
 
                 return;
             }
