@@ -43,14 +43,12 @@ namespace Lorlatra.TfsSpotlight.Core.Services
 
         public T GetNamedInstance<T>(string name)
         {
-            Func<T> action = null;
-            
             if (_mainForm.Controls[0].InvokeRequired)
             {
 
                 // Re-enters this method on the UI thread, where InvokeRequired is false, so the
                 // call recurses only once.
-                return (T)_mainForm.Controls[0].Invoke(action = () => (GetNamedInstance<T>(name)));
+                return (T)_mainForm.Controls[0].Invoke(new Func<T>(() => GetNamedInstance<T>(name)));
             }
 
             return StructureMap.ObjectFactory.GetNamedInstance<T>(name);
