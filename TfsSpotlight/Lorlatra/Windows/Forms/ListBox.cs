@@ -57,23 +57,23 @@ namespace Lorlatra.Windows.Forms
             // range, so those calls are ignored.
             if (e.Index < 0 || e.Index >= Items.Count) return;
 
-            var x = Items[e.Index] as IListBoxItem;
+            var item = Items[e.Index] as IListBoxItem;
             // Items that do not implement IListBoxItem are skipped and left undrawn.
-            if (x == null) return;
+            if (item == null) return;
 
-            x.Draw(e);
+            item.Draw(e);
         }
         protected override void OnMeasureItem(System.Windows.Forms.MeasureItemEventArgs e)
         {
             if (e.Index < 0 || e.Index >= Items.Count) return;
 
-            var x = Items[e.Index] as IListBoxItem;
-            if (x == null) return;
+            var item = Items[e.Index] as IListBoxItem;
+            if (item == null) return;
 
-            var xx = x.Measure(e);
-            e.ItemHeight = xx.Height;
+            var size = item.Measure(e);
+            e.ItemHeight = size.Height;
             // A measured width of 0 means the item takes the full client width.
-            e.ItemWidth = xx.Width != 0 ? xx.Width : ClientSize.Width;
+            e.ItemWidth = size.Width != 0 ? size.Width : ClientSize.Width;
         }
 
         protected override void OnMouseDoubleClick(System.Windows.Forms.MouseEventArgs e)
@@ -82,10 +82,10 @@ namespace Lorlatra.Windows.Forms
             var i = IndexFromPoint(e.Location);
             if (i < 0 || i >= Items.Count) return;
 
-            var x = Items[i] as IListBoxItem;
-            if (x == null) return;
+            var item = Items[i] as IListBoxItem;
+            if (item == null) return;
 
-            x.HandleDoubleClick(e);
+            item.HandleDoubleClick(e);
         }
 
         /// <summary>
