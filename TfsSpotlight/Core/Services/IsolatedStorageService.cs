@@ -39,9 +39,9 @@ namespace Lorlatra.TfsSpotlight.Core.Services
             try
             {
                 var buffer = new MemoryStream();
-                var x = new XmlSerializer(typeof(T));
+                var serializer = new XmlSerializer(typeof(T));
 
-                x.Serialize(buffer, entity);
+                serializer.Serialize(buffer, entity);
 
                 using (var iStream = new IsolatedStorageFileStream(fileName, FileMode.Create, userStoreForApplication))
                 {
@@ -72,9 +72,9 @@ namespace Lorlatra.TfsSpotlight.Core.Services
             {
                 using (var iStream = new IsolatedStorageFileStream(fileName, FileMode.Open, userStoreForApplication))
                 {
-                    var x = new XmlSerializer(typeof(T));
+                    var serializer = new XmlSerializer(typeof(T));
 
-                    return (T)x.Deserialize(iStream);
+                    return (T)serializer.Deserialize(iStream);
                 }
             }
             catch (Exception exception)
