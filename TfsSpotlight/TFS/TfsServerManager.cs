@@ -76,12 +76,12 @@ namespace Lorlatra.TfsSpotlight.TFS
                 // A server lost earlier is let go before a new one is asked for.
                 DisposeServer();
 
-                var security = TeamFoundationServerFactory.GetServer(server.Url, CredentialsProvider);
-                security.Authenticate();
+                var teamFoundationServer = TeamFoundationServerFactory.GetServer(server.Url, CredentialsProvider);
+                teamFoundationServer.Authenticate();
 
                 // The server is kept only after authentication succeeds, so a failed connect leaves
                 // the manager not connected and later calls return empty results.
-                _server = security;
+                _server = teamFoundationServer;
 
                 MonitService.ShowStatusMessage(Messages.MsgConnected, MessageSeverity.Information);
             }
@@ -321,11 +321,11 @@ namespace Lorlatra.TfsSpotlight.TFS
                 var workItemStore = GetWorkItemStore();
                 if (workItemStore == null) return;
 
-                BatchSaveError[] ret = workItemStore.BatchSave(workItems.ToArray());
-                if (ret.Length > 0)
+                BatchSaveError[] errors = workItemStore.BatchSave(workItems.ToArray());
+                if (errors.Length > 0)
                 {
                     // Only the first batch error is shown, even when several items failed.
-                    MonitService.ShowStatusMessage(String.Format(Messages.MsgBatchSaveError, ret[0].Exception.Message), MessageSeverity.Error);
+                    MonitService.ShowStatusMessage(String.Format(Messages.MsgBatchSaveError, errors[0].Exception.Message), MessageSeverity.Error);
                 }
                 else
                 {
