@@ -251,10 +251,10 @@ namespace Lorlatra.TfsSpotlight.Views
             // Equal when server and id match, so the same item is not opened in two tabs.
             if (presenter == this) return true;
             if (!(presenter is StandaloneWorkItemPresenter)) return false;
-            var obj = presenter as StandaloneWorkItemPresenter;
+            var other = presenter as StandaloneWorkItemPresenter;
 
-            return obj._server.Equals(_server) &&
-                   obj.WorkItemId.Equals(WorkItemId) && WorkItemId > 0;
+            return other._server.Equals(_server) &&
+                   other.WorkItemId.Equals(WorkItemId) && WorkItemId > 0;
         }
     }
 }

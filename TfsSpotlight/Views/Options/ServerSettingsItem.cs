@@ -65,7 +65,7 @@ namespace Lorlatra.TfsSpotlight.Views.Options
 			if ((e.Bounds.Width == 0) || (e.Bounds.Height == 0))
 				return;
 
-			IPalette p = KryptonManager.CurrentGlobalPalette;
+			IPalette palette = KryptonManager.CurrentGlobalPalette;
 
 			// Select correct color table entries based on the current state
 			PaletteBackStyle backStyle = PaletteBackStyle.PanelClient;
@@ -74,8 +74,8 @@ namespace Lorlatra.TfsSpotlight.Views.Options
 			{
 				using (LinearGradientBrush backBrush =
 					new LinearGradientBrush(e.Bounds,
-											p.GetBackColor1(backStyle, PaletteState.Pressed),
-											p.GetBackColor2(backStyle, PaletteState.Pressed),
+											palette.GetBackColor1(backStyle, PaletteState.Pressed),
+											palette.GetBackColor2(backStyle, PaletteState.Pressed),
 											LinearGradientMode.Vertical))
 				{
 					// Draw background
@@ -86,8 +86,8 @@ namespace Lorlatra.TfsSpotlight.Views.Options
 			{
 				using (LinearGradientBrush backBrush =
 					new LinearGradientBrush(e.Bounds,
-											p.GetBackColor1(backStyle, PaletteState.Normal),
-											p.GetBackColor2(backStyle, PaletteState.Normal),
+											palette.GetBackColor1(backStyle, PaletteState.Normal),
+											palette.GetBackColor2(backStyle, PaletteState.Normal),
 											LinearGradientMode.Vertical))
 				{
 					// Draw background

@@ -34,9 +34,9 @@ namespace Lorlatra.TfsSpotlight.Views.Servers
             // service returns them; a call replaces the whole list.
             foreach (ServerDescriptor descriptor in UserSettingsService.GetServers())
             {
-                var newServer = ObjectFactory.GetInstance<IServerPresenter>();
-                newServer.Initialize(descriptor);
-                DataSource.Add(newServer);
+                var serverPresenter = ObjectFactory.GetInstance<IServerPresenter>();
+                serverPresenter.Initialize(descriptor);
+                DataSource.Add(serverPresenter);
             }
         }
     }

@@ -46,8 +46,8 @@ namespace Lorlatra.TfsSpotlight.Views.WorkItemHistory
             if (InvokeRequired)
                 return (HistoryEntry)Invoke(new Func<HistoryEntry>(GetSelectedItem));
 
-            var x = SelectedItem as HistoryEntryItem;
-            return x != null ? x.HistoryEntry : null;
+            var item = SelectedItem as HistoryEntryItem;
+            return item != null ? item.HistoryEntry : null;
         }
 
         /// <summary>
