@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Lorlatra.Common;
+using Lorlatra.TfsSpotlight.Views.Servers;
 using StructureMap;
 
 namespace Lorlatra.TfsSpotlight.Views.Project
@@ -12,10 +13,10 @@ namespace Lorlatra.TfsSpotlight.Views.Project
 
         public ProjectView()
         {
-            // Both indexes use image 3, so the node icon looks the same whether or not it is
-            // selected.
-            ImageIndex = 3;
-            SelectedImageIndex = 3;
+            // Both indexes use the project image, so the node icon looks the same whether or not
+            // it is selected.
+            ImageIndex = (int)ServersNodeIcon.Project;
+            SelectedImageIndex = (int)ServersNodeIcon.Project;
         }
 
         string IProjectView.Text
