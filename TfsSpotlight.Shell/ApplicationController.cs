@@ -153,9 +153,9 @@ namespace Lorlatra.TfsSpotlight.Shell
 
             ShellView = new ShellView { Text = ApplicationName, Icon = ApplicationIcon };
 
-            ShellView.Shown += (e, @as) => OnRun();
+            ShellView.Shown += (sender, e) => OnRun();
             ShellView.Closing += (sender, e) => e.Cancel = OnClosing();
-            ShellView.Closed += (e, @as) => OnClosed();
+            ShellView.Closed += (sender, e) => OnClosed();
 
             SetUpDependencies();
 
