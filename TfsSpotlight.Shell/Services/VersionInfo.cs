@@ -29,7 +29,7 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
         /// </summary>
         public static bool operator >(VersionInfo left, VersionInfo right)
         {
-            return (object)left != null && (object)right != null && left.Version > right.Version;
+            return left != null && right != null && left.Version > right.Version;
         }
 
         public static bool operator <(VersionInfo left, VersionInfo right)
