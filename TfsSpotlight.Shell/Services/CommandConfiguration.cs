@@ -180,13 +180,12 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
                     continue;
                 }
 
-                Action action = null;
                 // Captures the current item for the lambda passed to Invoke.
-                var items = item;
+                var currentItem = item;
 
                 if (item.Owner.InvokeRequired)
                 {
-                    item.Owner.Invoke(action = () => items.Enabled = enabled);
+                    item.Owner.Invoke((Action)(() => currentItem.Enabled = enabled));
                 }
                 else
                 {
