@@ -135,8 +135,8 @@ namespace Lorlatra.TfsSpotlight.Shell.Services
                 {
                     // Copies the loop variable so the delegate captures this item rather than a
                     // shared variable.
-                    ToolStripItem item1 = item;
-                    item.Owner.Invoke((MethodInvoker) (() => item1.Enabled = enabled));
+                    ToolStripItem currentItem = item;
+                    item.Owner.Invoke((MethodInvoker) (() => currentItem.Enabled = enabled));
                 }
                 else
                 {
